@@ -1,0 +1,36 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace ComponentOwl.BetterListViewSamplesExplorer
+{
+  [ToolboxItem(false)]
+  sealed class ThumbnailsSampleControl : BetterListViewSampleControl
+  {
+    public ThumbnailsSampleControl ()
+    {
+      var betterListView = new ThumbnailsSampleContentControl();
+      var betterListViewOptions = new ThumbnailsOptionsControl(betterListView.ListView);
+
+      betterListView.ListView.MouseWheel += BetterListViewOnMouseWheel;
+
+      SetControls(betterListView.ListView, betterListView, betterListViewOptions);
+    }
+
+    /// <summary>
+    /// Ctrl+wheel changes the thumbnail size by one step per wheel event and keeps it within 1..16,
+    /// e.g. 16 stays 16 when scrolled up.
+    /// </summary>
+    private void BetterListViewOnMouseWheel (object sender, MouseEventArgs eventArgs)
+    {
+      // Only Ctrl alone counts; Ctrl+Shift or a zero delta leaves the size unchanged.
+      if ((eventArgs.Delta == 0) || (Control.ModifierKeys != Keys.Control)) return;
+
+      var optionsControl = (ThumbnailsOptionsControl) OptionsControl;
+      if (eventArgs.Delta > 0) optionsControl.CurrentThumbnailSize = Math.Min(
+        optionsControl.CurrentThumbnailSize + 1, 16);
+      else optionsControl.CurrentThumbnailSize = Math.Max(
+        optionsControl.CurrentThumbnailSize - 1, 1);
+    }
+  }
+}
