@@ -11,5 +11,6 @@ namespace ComponentOwl.Samples
         None = 0,
         FullVersionOnly = 1,
         IsKiller = 2,
+        ResizeNotNeeded = 4,
     }
 }

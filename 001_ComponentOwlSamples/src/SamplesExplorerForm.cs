@@ -598,7 +598,7 @@ namespace ComponentOwl.Samples
             if (this.currentExtraControl != null)
             {
                 Control extraControl = (Control)this.currentExtraControl;
-                int extraControlWidth = extraControl.Width;
+                int extraControlWidth = this.currentExtraControl.Width;
 
                 ((Control)this.currentSampleControl).Bounds = new Rectangle(0, 0, Math.Max(this.panelMain.Width - extraControlWidth - SpacingExtraControl, 0), this.panelMain.Height);
                 extraControl.Bounds = new Rectangle(this.panelMain.Width - extraControlWidth, 0, extraControlWidth, this.panelMain.Height);
