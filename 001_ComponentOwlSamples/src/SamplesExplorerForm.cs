@@ -262,12 +262,14 @@ namespace ComponentOwl.Samples
 
         /// <summary>
         /// UseShellExecute lets Windows open the path with whatever handler is registered for it,
-        /// such as the mail client for mailto: or the browser for http:.
+        /// such as the mail client for mailto: or the browser for http:. Mono has no such shell, so
+        /// on Unix the path goes to the desktop's opener, xdg-open.
         /// </summary>
         private static void ShellExecute(string path)
         {
-            ProcessStartInfo psi = new ProcessStartInfo(path);
-            psi.UseShellExecute = true;              // Use Win32 shell to determine how to open the process
+            bool isUnix = Environment.OSVersion.Platform == PlatformID.Unix;
+            ProcessStartInfo psi = isUnix ? new ProcessStartInfo("xdg-open", "\"" + path + "\"") : new ProcessStartInfo(path);
+            psi.UseShellExecute = !isUnix;              // Use Win32 shell to determine how to open the process
             Process.Start(psi);
         }
 

@@ -114,10 +114,11 @@ namespace ComponentOwl.Samples
 
         private void LinkLabelLinkClicked (object sender, LinkLabelLinkClickedEventArgs eventArgs)
         {
-            ProcessStartInfo processStartInfo = new ProcessStartInfo (linkUrl);
+            bool isUnix = Environment.OSVersion.Platform == PlatformID.Unix;
+            ProcessStartInfo processStartInfo = isUnix ? new ProcessStartInfo ("xdg-open", "\"" + linkUrl + "\"") : new ProcessStartInfo (linkUrl);
             // Shell execution lets the URL open in the default handler instead of being run as a
-            // program.
-            processStartInfo.UseShellExecute = true;
+            // program. Mono has no such shell, so on Unix the desktop's opener, xdg-open, gets it.
+            processStartInfo.UseShellExecute = !isUnix;
             Process.Start (processStartInfo);
         }
     }

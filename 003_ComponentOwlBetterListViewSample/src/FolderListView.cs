@@ -14,7 +14,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
   /// Folder tree with the desktop node first and one root per logical drive; subfolders are loaded
   /// only when a node is selected, expanded or drilled into.
   /// </summary>
-  internal sealed class FolderListView : BetterListView {
+  internal sealed class FolderListView : BetterListView.BetterListView {
     private const string PathImageList = "ComponentOwl.BetterListViewSamplesExplorer.Controls.FileExplorerSampleControl.Resources.Strip.FolderView.png";
     private PathChangedDelegate f;
     private bool isUpdating;
@@ -83,9 +83,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
     }
 
     private string DefaultDrivePath {
-      // Takes the first character of the assembly location as the drive letter, e.g. a location
-      // starting with "C" gives "C:\".
-      get { return Assembly.GetAssembly(this.GetType()).Location[0] + @":\"; }
+      // The root of the assembly location: a location on drive C gives "C:\", on Unix "/".
+      get { return Path.GetPathRoot(Assembly.GetAssembly(this.GetType()).Location); }
     }
 
     public event PathChangedDelegate DirectoryChanged {
@@ -196,7 +195,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
       FolderListViewItem item = (FolderListViewItem) eventArgs.SelectedItemsNew[0];
       string path = item.FullPath;
       // The drive is taken from the first character of the path, so every item path is expected to
-      // start with a drive letter.
+      // start with a drive letter, or with the root "/" on Unix.
       DriveInfo info = new DriveInfo(path[0].ToString());
       if (!info.IsReady) {
         MessageBox.Show("Drive is not ready.", "Change Directory", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -445,9 +444,11 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
       #region Non-Virtual
       if (!selected) {
         // The volume separator is split out too, so "C:\Users" becomes "C" and "Users" and the
-        // first segment is matched by drive letter.
+        // first segment is matched by drive letter. A Unix path keeps its root "/" as the first
+        // segment, so "/home" becomes "/" and "home".
         string[] splitted = path.Split(new char[] { Path.PathSeparator, Path.VolumeSeparatorChar, Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar });
         List<string> list = new List<string>();
+        if (Path.DirectorySeparatorChar == '/' && path.StartsWith("/")) list.Add("/");
         foreach (string text in splitted) {
           if (text.Length != 0) {
             list.Add(text);
@@ -463,9 +464,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
           if (i == 0) {
             for (int j = 0; j < items.Count; j++) {
               // Roots are matched on their first character only, which for drive roots is the
-              // drive letter.
+              // drive letter; a Unix root must match "/" whole, as mount points also start with it.
               char firstChar = items[j].Text[0];
-              if (string.Equals(firstChar.ToString().ToUpperInvariant(), splitted[i][0].ToString().ToUpperInvariant(), StringComparison.Ordinal)) {
+              if (string.Equals(firstChar.ToString().ToUpperInvariant(), splitted[i][0].ToString().ToUpperInvariant(), StringComparison.Ordinal) && (firstChar != '/' || items[j].Text == splitted[i])) {
                 index = j;
                 break;
               }

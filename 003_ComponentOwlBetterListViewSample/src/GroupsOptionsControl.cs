@@ -20,7 +20,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         /// radio and all three mouse and highlight boxes.
         /// </summary>
         private const BetterListViewGroupHeaderBehavior DefaultGroupHeaderBehavior = BetterListViewGroupHeaderBehavior.CanGetFocus | BetterListViewGroupHeaderBehavior.CanSelect | BetterListViewGroupHeaderBehavior.DisplayHighlight | BetterListViewGroupHeaderBehavior.MouseSelectable | BetterListViewGroupHeaderBehavior.MouseFocusable;
-        private readonly BetterListView listView;
+        private readonly BetterListView.BetterListView listView;
         /// <summary>
         /// True while the constructor pushes defaults into the controls, so each CheckedChanged or
         /// SelectedIndexChanged raised by those setters does not reapply a half-set state to the
@@ -137,7 +137,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         /// <summary>
         /// Full constructor.
         /// </summary>
-        public GroupsOptionsControl(BetterListView listView) {
+        public GroupsOptionsControl(BetterListView.BetterListView listView) {
             // Assigned before any setter runs, since the handlers and UpdateView read it.
             this.listView = listView;
             this.InitializeComponent();

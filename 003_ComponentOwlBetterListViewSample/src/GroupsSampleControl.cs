@@ -85,7 +85,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
             // The options control gets this same list view instance, so its settings act directly
             // on the list shown here.
-            SetControls(listView, options: new GroupsOptionsControl(listView));
+            SetControls(listView, null, new GroupsOptionsControl(listView));
         }
 
         #endregion

@@ -289,7 +289,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             switch (this.CurrentInsertionMarkPlacement)
             {
                 case InsertionMarkPlacement.InsideGroup:
-                    location = new BetterListViewInsertionLocation(this.listView.Groups[0].Address, BetterListViewDropPart.Into);
+                    location = new BetterListViewInsertionLocation(this.listView.Groups[0].Address, BetterListViewDropPart.Inside);
                     break;
 
                 case InsertionMarkPlacement.AfterFirstItem:
@@ -297,7 +297,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                     break;
 
                 case InsertionMarkPlacement.InsideFirstItem:
-                    location = new BetterListViewInsertionLocation(this.listView.Items[0].Address, BetterListViewDropPart.Into);
+                    location = new BetterListViewInsertionLocation(this.listView.Items[0].Address, BetterListViewDropPart.Inside);
                     break;
 
                 case InsertionMarkPlacement.BeforeFirstChild:

@@ -43,7 +43,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
             // The options control applies its defaults to this list view straight away, so the
             // tree must be complete before this call.
-            this.SetControls(listView, options: new InsertionMarkOptionsControl(listView));
+            this.SetControls(listView, null, new InsertionMarkOptionsControl(listView));
         }
 
         #endregion

@@ -98,7 +98,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             // The handler is attached after EndUpdate, so setup does not trigger it.
             listView.ItemActivate += this.ListViewItemActivate;
 
-            this.SetControls(listView, options: new InvisibleItemsOptionsControl(listView));
+            this.SetControls(listView, null, new InvisibleItemsOptionsControl(listView));
         }
 
         #endregion

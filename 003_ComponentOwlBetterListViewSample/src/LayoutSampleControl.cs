@@ -179,7 +179,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
             if (!paddingTogetherRect1.IsEmpty) {
                 eventArgs.Graphics.FillRectangle(brushPadding, paddingTogetherRect1);
             }
-            if (!paddingTogetherRect1.IsEmpty) {
+            if (!paddingTogetherRect2.IsEmpty) {
                 eventArgs.Graphics.FillRectangle(brushPadding, paddingTogetherRect2);
             }
 

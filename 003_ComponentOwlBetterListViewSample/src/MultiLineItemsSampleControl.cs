@@ -32,7 +32,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
     public MultiLineItemsSampleControl()
     {
-      var listView = new BetterListView();
+      var listView = new BetterListView.BetterListView();
       listView.BeginUpdate();
       listView.Columns.AddRange(new[]
       {
@@ -167,7 +167,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
     /// </summary>
     private void ListViewFocusedItemChanged(object sender, BetterListViewFocusedItemChangedEventArgs eventArgs)
     {
-      var listView = (BetterListView)sender;
+      var listView = (BetterListView.BetterListView)sender;
       // Wrapping both changes in one update keeps the list from laying out twice, once for the
       // shrunk item and once for the grown one.
       listView.BeginUpdate();

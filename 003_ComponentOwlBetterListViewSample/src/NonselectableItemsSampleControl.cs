@@ -22,7 +22,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
       var assembly = Assembly.GetExecutingAssembly();
       Image iconInformation = Image.FromStream(assembly.GetManifestResourceStream(PathIconInformation));
 
-      var listView = new BetterListView();
+      var listView = new BetterListView.BetterListView();
       listView.BeginUpdate();
       listView.Items.AddRange(new[]
       {

@@ -5,8 +5,6 @@ using System.Drawing;
 
 using ComponentOwl.BetterListView;
 
-using Tellenia.BetterListViewSamples;
-
 namespace ComponentOwl.BetterListViewSamplesExplorer {
 
  [ToolboxItem(false)]

@@ -64,13 +64,13 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 			this.listView.Columns.AddRange(new BetterListViewColumnHeader[] { 
                 new BetterListViewColumnHeader()
                 {
-                    Text = string.Empty, Style = BetterListViewColumnHeaderStyle.Nonclickable, Width = 280
+                    Text = string.Empty, Style = BetterListViewColumnHeaderStyle.NonClickable, Width = 280
                 }, new BetterListViewColumnHeader()
                 {
-                    Text = "Sample Text", Style = BetterListViewColumnHeaderStyle.Nonclickable, Width = 128
+                    Text = "Sample Text", Style = BetterListViewColumnHeaderStyle.NonClickable, Width = 128
                 }, new BetterListViewColumnHeader()
                 {
-                    Text = "Text broken in multiple lines", Style = BetterListViewColumnHeaderStyle.Nonclickable, TextTrimming = TextTrimming.EllipsisWord, Width = 96
+                    Text = "Text broken in multiple lines", Style = BetterListViewColumnHeaderStyle.NonClickable, TextTrimming = TextTrimming.EllipsisWord, Width = 96
                 }
              });
             BetterListViewGroup group1 = new BetterListViewGroup("Text trimming methods");

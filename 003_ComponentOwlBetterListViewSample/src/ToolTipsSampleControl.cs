@@ -117,7 +117,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
       listView.ShowToolTipsColumns = true;
       listView.ShowToolTipsGroups = true;
       listView.ShowToolTipsSubItems = true;
-      listView.View = BetterListViewView.SmallIcons;
+      listView.View = BetterListViewView.Details;
 
       listView.EndUpdate();
 

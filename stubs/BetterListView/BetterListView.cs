@@ -51,6 +51,7 @@ namespace ComponentOwl.BetterListView
         private int selectionBatchCount;
         private BetterListViewItem[] selectionOld;
         private BetterListViewSelectionChangeMode selectionChangeMode;
+        private bool selectionConfirmed;
         private BetterListViewItem focusedItem;
 
         private const BetterListViewGroupHeaderBehavior DefaultGroupHeaderBehavior =
@@ -788,13 +789,34 @@ namespace ComponentOwl.BetterListView
             }
 
             BetterListViewItem[] old = this.selectionOld;
+            bool confirmed = this.selectionConfirmed;
             this.selectionOld = null;
+            this.selectionConfirmed = false;
 
-            if (!SameItems(old, this.selection))
+            if (confirmed || !SameItems(old, this.selection))
             {
                 this.RequestRepaint();
                 this.OnSelectedItemsChanged(new BetterListViewSelectedItemsChangedEventArgs(
                     this.selection.ToArray(), old, this.selectionChangeMode));
+                this.DataBindingOnSelectionChanged();
+            }
+        }
+
+        /// <summary>
+        /// Like SetSelectedItems, but SelectedItemsChanged is raised even when the selection stays
+        /// the same (the user confirming it with Space or Enter).
+        /// </summary>
+        internal void ConfirmSelectedItems(IEnumerable<BetterListViewItem> newItems, BetterListViewSelectionChangeMode mode)
+        {
+            this.BeginSelectionBatch(mode);
+            this.selectionConfirmed = true;
+            try
+            {
+                this.SetSelectedItems(newItems, mode);
+            }
+            finally
+            {
+                this.EndSelectionBatch();
             }
         }
 
@@ -948,6 +970,11 @@ namespace ComponentOwl.BetterListView
 
             BetterListViewItem old = this.focusedItem;
             this.focusedItem = item;
+            if (item != null)
+            {
+                this.focusedGroup = null;
+            }
+
             this.RequestRepaint();
             this.OnFocusedItemChanged(new BetterListViewFocusedItemChangedEventArgs(item, old));
         }

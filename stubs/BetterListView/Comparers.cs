@@ -8,19 +8,25 @@ using System.Globalization;
 namespace ComponentOwl.BetterListView
 {
     /// <summary>
-    /// One sort column and its direction.
+    /// One sort column and its direction. The column is held by reference, so ColumnIndex
+    /// follows column reordering (-1 once the column left the list).
     /// </summary>
     public class BetterListViewSortInfo
     {
-        internal BetterListViewSortInfo(int columnIndex, bool orderAscending)
+        internal BetterListViewSortInfo(BetterListViewColumnHeader column, bool orderAscending)
         {
-            this.ColumnIndex = columnIndex;
+            this.Column = column;
             this.OrderAscending = orderAscending;
         }
 
-        public int ColumnIndex { get; private set; }
+        public int ColumnIndex
+        {
+            get { return this.Column.Index; }
+        }
 
         public bool OrderAscending { get; private set; }
+
+        internal BetterListViewColumnHeader Column { get; private set; }
     }
 
     /// <summary>
@@ -46,32 +52,26 @@ namespace ComponentOwl.BetterListView
 
         /// <summary>
         /// Adds a column at the lowest priority, or changes its direction if it is there already.
+        /// Columns that left the list are dropped.
         /// </summary>
-        internal void Set(int columnIndex, bool orderAscending)
+        internal void Set(BetterListViewColumnHeader column, bool orderAscending)
         {
-            int index = this.IndexOf(columnIndex);
-            BetterListViewSortInfo sortInfo = new BetterListViewSortInfo(columnIndex, orderAscending);
+            this.list.RemoveAll(sortInfo => sortInfo.ColumnIndex < 0);
+            int index = this.IndexOf(column.Index);
+            BetterListViewSortInfo newInfo = new BetterListViewSortInfo(column, orderAscending);
             if (index >= 0)
             {
-                this.list[index] = sortInfo;
+                this.list[index] = newInfo;
             }
             else
             {
-                this.list.Add(sortInfo);
+                this.list.Add(newInfo);
             }
         }
 
         internal int IndexOf(int columnIndex)
         {
-            for (int i = 0; i < this.list.Count; i++)
-            {
-                if (this.list[i].ColumnIndex == columnIndex)
-                {
-                    return i;
-                }
-            }
-
-            return -1;
+            return columnIndex < 0 ? -1 : this.list.FindIndex(sortInfo => sortInfo.ColumnIndex == columnIndex);
         }
 
         internal void Clear()
@@ -99,12 +99,12 @@ namespace ComponentOwl.BetterListView
 
     /// <summary>
     /// Default item comparison: by the sort columns (keys first, then texts), each in its
-    /// direction; without sort columns by item text. Null items come first.
+    /// direction, ties by item text; without sort columns all items are equal (a stable sort
+    /// keeps their order). Null items come first.
     /// </summary>
     public class BetterListViewItemComparer : IComparer<BetterListViewItem>, IComparer
     {
         private BetterListViewSortList sortList = new BetterListViewSortList();
-        private BetterListViewColumnHeaderCollection columns;
         private bool useKeys = true;
 
         public BetterListViewItemComparer()
@@ -131,16 +131,10 @@ namespace ComponentOwl.BetterListView
             for (int i = 0; i < this.sortList.Count; i++)
             {
                 BetterListViewSortInfo sortInfo = this.sortList[i];
-                BetterListViewSortMethod sortMethod = BetterListViewSortMethod.Auto;
-                if (this.columns != null && sortInfo.ColumnIndex >= 0 && sortInfo.ColumnIndex < this.columns.Count)
-                {
-                    sortMethod = this.columns[sortInfo.ColumnIndex].SortMethod;
-                }
-
                 int result = this.CompareCells(
                     itemA.SubItems.GetOrNull(sortInfo.ColumnIndex),
                     itemB.SubItems.GetOrNull(sortInfo.ColumnIndex),
-                    sortMethod);
+                    sortInfo.Column.SortMethod);
 
                 if (result != 0)
                 {
@@ -148,18 +142,17 @@ namespace ComponentOwl.BetterListView
                 }
             }
 
-            return this.CompareTexts(itemA.Text, itemB.Text);
+            return this.sortList.Count == 0 ? 0 : this.CompareTexts(itemA.Text, itemB.Text);
         }
 
         /// <summary>
-        /// Gives the comparer the sort columns and directions (a copy is kept) and the columns
-        /// whose SortMethod applies.
+        /// Gives the comparer the sort columns and directions (a copy is kept). The sort infos
+        /// hold their columns, whose SortMethod applies, so 'columns' is not needed here.
         /// </summary>
         /// <param name="useKeys">true: cells with keys compare by key; false: by text only</param>
         public void SetSortList(BetterListViewSortList sortList, BetterListViewColumnHeaderCollection columns, bool useKeys)
         {
             this.sortList = sortList != null ? sortList.Copy() : new BetterListViewSortList();
-            this.columns = columns;
             this.useKeys = useKeys;
         }
 

@@ -1,6 +1,6 @@
 // Part of the stand-in for the outside list-view library, written from how the samples call it.
 // Cell editors: the interface the list talks to, the placement it offers, and the built-in
-// text box, combo box and date picker editors.
+// text box, combo box and date picker editors (Enter asks to accept, Esc to cancel).
 using System;
 using System.Drawing;
 using System.Globalization;
@@ -92,6 +92,19 @@ namespace ComponentOwl.BetterListView
         {
         }
 
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return EmbeddedControlKeys.IsEndKey(keyData) || base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (!EmbeddedControlKeys.Process(e, this.RaiseRequestAccept, this.RaiseRequestCancel))
+            {
+                base.OnKeyDown(e);
+            }
+        }
+
         internal void RaiseRequestAccept()
         {
             EventHandler handler = this.RequestAccept;
@@ -159,6 +172,19 @@ namespace ComponentOwl.BetterListView
 
         public void SetSize(BetterListViewSubItem subItem, BetterListViewEmbeddedControlPlacement placement)
         {
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return EmbeddedControlKeys.IsEndKey(keyData) || base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (!EmbeddedControlKeys.Process(e, this.RaiseRequestAccept, this.RaiseRequestCancel))
+            {
+                base.OnKeyDown(e);
+            }
         }
 
         internal void RaiseRequestAccept()
@@ -237,6 +263,19 @@ namespace ComponentOwl.BetterListView
         {
         }
 
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return EmbeddedControlKeys.IsEndKey(keyData) || base.IsInputKey(keyData);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (!EmbeddedControlKeys.Process(e, this.RaiseRequestAccept, this.RaiseRequestCancel))
+            {
+                base.OnKeyDown(e);
+            }
+        }
+
         internal void RaiseRequestAccept()
         {
             EventHandler handler = this.RequestAccept;
@@ -253,6 +292,38 @@ namespace ComponentOwl.BetterListView
             {
                 handler(this, EventArgs.Empty);
             }
+        }
+    }
+
+    /// <summary>
+    /// Enter and Esc of the stock editors: Enter asks to accept, Esc to cancel.
+    /// </summary>
+    internal static class EmbeddedControlKeys
+    {
+        internal static bool IsEndKey(Keys keyData)
+        {
+            return keyData == Keys.Enter || keyData == Keys.Escape;
+        }
+
+        internal static bool Process(KeyEventArgs e, Action accept, Action cancel)
+        {
+            if (!IsEndKey(e.KeyData))
+            {
+                return false;
+            }
+
+            e.Handled = true;
+            e.SuppressKeyPress = true;
+            if (e.KeyData == Keys.Enter)
+            {
+                accept();
+            }
+            else
+            {
+                cancel();
+            }
+
+            return true;
         }
     }
 }

@@ -128,14 +128,16 @@ namespace ComponentOwl.BetterListView
     }
 
     /// <summary>
-    /// What group headers do. Each value is a distinct bit.
+    /// What group headers do. Each value is a distinct bit. Selecting a header focuses it and,
+    /// with MultiSelect on, selects the displayed items of its group (Ctrl+click adds them);
+    /// with MultiSelect off only the focus moves. A header that can be selected can be focused.
     /// </summary>
     [Flags]
     public enum BetterListViewGroupHeaderBehavior
     {
         None = 0,
 
-        // The keyboard can move the focus onto a group header.
+        // The keyboard (arrows, Home/End) can move the focus onto a group header.
         CanGetFocus = 0x0001,
 
         // Selecting a header with the keyboard selects the items of its group.
@@ -165,14 +167,15 @@ namespace ComponentOwl.BetterListView
     }
 
     /// <summary>
-    /// How the selection is shown while the list is not active.
+    /// How the selection is shown while the list is not focused and HideSelection is on (with
+    /// HideSelection off it is always shown, in the inactive style while unfocused).
     /// </summary>
     public enum BetterListViewHideSelectionMode
     {
-        // The selection is hidden when the parent form is deactivated.
+        // Drawn in the inactive style; hidden only while the parent form is deactivated.
         HideWhenDeactivated = 0,
 
-        // The selection is drawn in the inactive style while the list has no focus.
+        // Hidden while the list has no focus.
         WhenOutOfFocus = 1,
 
         // The selection is always drawn as if the list had the focus.

@@ -33,7 +33,7 @@ namespace ComponentOwl.BetterListView
     public class BetterListViewInsertionMark
     {
         /// <param name="color">Color.Empty = the default colour</param>
-        /// <param name="enabled">false hides the mark</param>
+        /// <param name="enabled">false draws the mark grey (disabled)</param>
         public BetterListViewInsertionMark(BetterListViewInsertionLocation location, Color color, bool enabled)
         {
             this.Location = location;

@@ -28,6 +28,12 @@ namespace ComponentOwl.Samples.Tests
                     buttons[1].PerformClick();
                     Assert.Equal(new[] { "Goodbye" }, modalWindows.Texts);
                 }
+
+                using (FakeOpener opener = new FakeOpener())
+                {
+                    TestPaths.ClickLink(Descendants(samplesForm).OfType<LinkLabel>().Single());
+                    Assert.Equal(new[] { "http://www.componentowl.com" }, opener.Opened(1));
+                }
             }
         }
 

@@ -62,8 +62,53 @@ namespace ComponentOwl.Samples.Tests
         }
     }
 
+    /// <summary>
+    /// Puts a stand-in for the desktop's opener, xdg-open, first on the PATH; it records each
+    /// address it is handed.
+    /// </summary>
+    internal sealed class FakeOpener : IDisposable
+    {
+        private readonly string directory = Path.Combine(Path.GetTempPath(), "opener-" + Guid.NewGuid().ToString("N"));
+        private readonly string path = Environment.GetEnvironmentVariable("PATH");
+
+        public FakeOpener()
+        {
+            Directory.CreateDirectory(this.directory);
+            string script = Path.Combine(this.directory, "xdg-open");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> \"$0.log\"\n");
+            Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", this.directory + ":" + this.path);
+        }
+
+        /// <summary>
+        /// The addresses handed over so far, waiting up to five seconds for the expected count.
+        /// </summary>
+        public string[] Opened(int expectedCount)
+        {
+            string log = Path.Combine(this.directory, "xdg-open.log");
+            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < expectedCount); i++)
+                Thread.Sleep(100);
+            return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PATH", this.path);
+            Directory.Delete(this.directory, true);
+        }
+    }
+
     internal static class TestPaths
     {
+        /// <summary>
+        /// Clicks a link label's first link as the mouse would.
+        /// </summary>
+        public static void ClickLink(LinkLabel linkLabel)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(linkLabel, new object[] { new LinkLabelLinkClickedEventArgs(linkLabel.Links[0]) });
+        }
+
         public static string InBin(string fileName)
         {
             return Path.Combine(Path.GetDirectoryName(typeof(TestPaths).Assembly.Location), fileName);
@@ -112,11 +157,15 @@ namespace ComponentOwl.Samples.Tests
         }
 
         /// <summary>
-        /// The title, followed by the texts of the window's labels (a message box's message).
+        /// The title, followed by the texts of the window's controls. Mono's message box paints
+        /// its message itself and keeps it in a field.
         /// </summary>
         private static string FormText(Control control)
         {
             string text = control.Text;
+            System.Reflection.FieldInfo message = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (message != null)
+                text += "\n" + message.GetValue(control);
             foreach (Control child in control.Controls)
                 text += "\n" + FormText(child);
             return text;
