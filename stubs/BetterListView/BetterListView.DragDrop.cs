@@ -305,7 +305,7 @@ namespace ComponentOwl.BetterListView
         private BetterListViewColumnHeader GetResizeColumn(Point point)
         {
             BetterListViewColumnHeader found = null;
-            if (this.ColumnsVisible && point.Y < this.ClientRectangleInner.Top + this.headerHeight)
+            if (this.ColumnsVisible)
             {
                 foreach (BetterListViewColumnHeader column in this.columns)
                 {
@@ -559,13 +559,17 @@ namespace ComponentOwl.BetterListView
             BetterListViewItem item = location.Address.ResolveItem(this);
             if (group != null)
             {
-                BetterListViewItem first = null;
+                // First place in the group: before its first item.
+                index = this.items.Count;
                 foreach (BetterListViewItem candidate in this.items)
                 {
-                    first = first ?? (candidate.Group == group ? candidate : null);
+                    if (candidate.Group == group)
+                    {
+                        index = candidate.Index;
+                        break;
+                    }
                 }
 
-                index = first != null ? first.Index : this.items.Count;
                 return true;
             }
 
@@ -707,7 +711,8 @@ namespace ComponentOwl.BetterListView
             BetterListViewGroup groupB = b.Group;
             int indexA = a.Index;
             int indexB = b.Index;
-            if (a.IsSelfOrDescendantOf(b))
+            bool lift = a.IsSelfOrDescendantOf(b);
+            if (lift)
             {
                 collectionB.Insert(indexB, a);
             }
@@ -727,7 +732,7 @@ namespace ComponentOwl.BetterListView
                 a.Group = groupB;
             }
 
-            if (b.ParentItem == null && b.Group != groupA && !a.IsSelfOrDescendantOf(b))
+            if (!lift && b.ParentItem == null && b.Group != groupA)
             {
                 b.Group = groupA;
             }

@@ -543,8 +543,9 @@ namespace ComponentOwl.BetterListView
                 height = Math.Max(height, ExpandButtonSize);
             }
 
-            // Cell widths are needed only when text may wrap to more lines.
-            int cellCount = this.autoSizeItemsInDetailsView ? Math.Max(1, Math.Min(item.SubItems.Count, this.columns.Count)) : 1;
+            // Every cell's lines count; their height follows the cells' own fonts only with
+            // AutoSizeItemsInDetailsView (else FontItems). Cell widths matter only when text may wrap.
+            int cellCount = Math.Max(1, Math.Min(item.SubItems.Count, this.columns.Count));
             BetterListViewItemBounds bounds = null;
             for (int i = 0; i < cellCount; i++)
             {
@@ -558,7 +559,7 @@ namespace ComponentOwl.BetterListView
 
                 int width = bounds != null && i < bounds.SubItemBounds.Count ? bounds.SubItemBounds[i].BoundsText.Width : 0;
                 lines = MeasureTextLines(subItem.Text, subItem.Font, width, subItem.TextWrapping, lines);
-                height = Math.Max(height, TextHeight(lines, subItem.Font) + this.layoutItemsDetailsColumns.TextPadding.Vertical);
+                height = Math.Max(height, TextHeight(lines, this.autoSizeItemsInDetailsView ? subItem.Font : this.FontItems) + this.layoutItemsDetailsColumns.TextPadding.Vertical);
             }
 
             return height + layout.ElementInnerPadding.Vertical + this.GetItemSpacing().Vertical;
@@ -704,15 +705,18 @@ namespace ComponentOwl.BetterListView
         }
 
         /// <summary>
-        /// Most lines a cell may take: the item's own cell within the smaller of its own limit and
-        /// the view's; further Details cells their own limit if set, else the column layout's.
+        /// Most lines a cell may take: its own limit within the view's (the item layout's, or
+        /// for further Details cells the larger of it and the column layout's).
         /// </summary>
         internal int GetMaximumTextLines(BetterListViewSubItem subItem, int index)
         {
-            int lines = this.view == BetterListViewView.Details && index > 0
-                ? (subItem.MaximumTextLines != int.MaxValue ? subItem.MaximumTextLines : this.layoutItemsDetailsColumns.MaximumTextLines)
-                : Math.Min(this.LayoutItemsCurrent.MaximumTextLines, subItem.MaximumTextLines);
-            return Math.Max(1, lines);
+            int layoutLines = this.LayoutItemsCurrent.MaximumTextLines;
+            if (this.view == BetterListViewView.Details && index > 0)
+            {
+                layoutLines = Math.Max(layoutLines, this.layoutItemsDetailsColumns.MaximumTextLines);
+            }
+
+            return Math.Max(1, Math.Min(layoutLines, subItem.MaximumTextLines));
         }
 
         internal static int LineHeight(Font font)

@@ -84,7 +84,7 @@ namespace ComponentOwl.BetterListView
                 last = i;
             }
 
-            if (false)
+            if (this.gridLines == BetterListViewGridLines.Light && this.view == BetterListViewView.Details)
             {
                 this.DrawGridLines(graphics, content, last);
             }
@@ -359,7 +359,7 @@ namespace ComponentOwl.BetterListView
         private bool IsSelectionVisible(out bool active)
         {
             active = this.Focused || this.hideSelectionMode == BetterListViewHideSelectionMode.Focused;
-            if (true)
+            if (active || !this.hideSelection)
             {
                 return true;
             }
@@ -428,15 +428,19 @@ namespace ComponentOwl.BetterListView
             Rectangle frame = Rectangle.Inflate(bounds, thickness, thickness);
             if (layout.ImageBorderType == ImageBorderType.RoundedShadow)
             {
-                using (SolidBrush shadow = new SolidBrush(Color.FromArgb(64, Color.Black)))
+                // Only the part beside the frame, so the image keeps its colours.
+                using (Region shadow = new Region(new Rectangle(frame.X + Painter.ShadowSize, frame.Y + Painter.ShadowSize, frame.Width, frame.Height)))
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(64, Color.Black)))
                 {
-                    graphics.FillRectangle(shadow, new Rectangle(frame.X + Painter.ShadowSize, frame.Y + Painter.ShadowSize, frame.Width, frame.Height));
+                    shadow.Exclude(frame);
+                    graphics.FillRegion(brush, shadow);
                 }
             }
 
-            using (Pen pen = new Pen(SystemColors.ControlDark, thickness) { Alignment = PenAlignment.Inset })
+            using (Region border = new Region(frame))
             {
-                graphics.DrawRectangle(pen, frame);
+                border.Exclude(bounds);
+                graphics.FillRegion(SystemBrushes.ControlDark, border);
             }
         }
 
@@ -486,6 +490,12 @@ namespace ComponentOwl.BetterListView
             // The lines are placed here (LineAlignment stays Near); a third of a line of slack
             // keeps descenders, LineLimit drops partial lines.
             int lines = MeasureTextLines(text, font, bounds.Width, wrapping, maximumLines);
+            bool singleLines = lines == 1 || wrapping == BetterListViewTextWrapping.None;
+            if (singleLines && trimming != TextTrimming.None)
+            {
+                text = string.Join("\n", Array.ConvertAll(text.Replace("\r", string.Empty).Split('\n'), line => TrimLine(line, font, bounds.Width, trimming)));
+            }
+
             int lineHeight = LineHeight(font);
             int top = alignVertical == TextAlignmentVertical.Top ? bounds.Y : bounds.Y + Math.Max(0, (bounds.Height - lines * lineHeight) / 2);
             int height = Math.Min(bounds.Bottom - top, TextHeight(lines, font));
@@ -496,7 +506,7 @@ namespace ComponentOwl.BetterListView
                 format.Alignment = alignHorizontal == TextAlignmentHorizontal.Center
                     ? StringAlignment.Center
                     : (alignHorizontal == TextAlignmentHorizontal.Right ? StringAlignment.Far : StringAlignment.Near);
-                format.Trimming = GetStringTrimming(trimming);
+                format.Trimming = singleLines ? StringTrimming.None : GetStringTrimming(trimming);
                 format.HotkeyPrefix = hotkeyPrefix ? System.Drawing.Text.HotkeyPrefix.Show : System.Drawing.Text.HotkeyPrefix.None;
                 if (lines == 1 || wrapping == BetterListViewTextWrapping.None)
                 {
@@ -510,6 +520,48 @@ namespace ComponentOwl.BetterListView
 
                 graphics.DrawString(text, font, brush, new Rectangle(bounds.X, top, bounds.Width, height), format);
             }
+        }
+
+        /// <summary>
+        /// Cuts one line to the width as the trimming says (whole characters or words, with an
+        /// ellipsis at the end or, for paths, before the last path part); done here because
+        /// the drawing library does not trim unwrapped lines on every platform.
+        /// </summary>
+        private static string TrimLine(string line, Font font, int width, TextTrimming trimming)
+        {
+            if (MeasureTextWidth(line, font) <= width)
+            {
+                return line;
+            }
+
+            bool words = trimming == TextTrimming.TrimWord || trimming == TextTrimming.EllipsisWord;
+            string ellipsis = trimming == TextTrimming.EllipsisCharacter || trimming == TextTrimming.EllipsisWord || trimming == TextTrimming.EllipsisPath ? "..." : string.Empty;
+            int cut = trimming == TextTrimming.EllipsisPath ? line.LastIndexOfAny(new char[] { '\\', '/' }) : -1;
+            string tail = cut > 0 ? line.Substring(cut) : string.Empty;
+            int end = cut > 0 ? cut : line.Length;
+
+            // The longest start that fits (binary search), then back to a word boundary.
+            int low = 0;
+            int high = end;
+            while (low < high)
+            {
+                int middle = (low + high + 1) / 2;
+                if (MeasureTextWidth(line.Substring(0, middle) + ellipsis + tail, font) <= width)
+                {
+                    low = middle;
+                }
+                else
+                {
+                    high = middle - 1;
+                }
+            }
+
+            while (words && low > 0 && low < end && !char.IsWhiteSpace(line[low]))
+            {
+                low--;
+            }
+
+            return line.Substring(0, low).TrimEnd() + ellipsis + tail;
         }
 
         private static StringTrimming GetStringTrimming(TextTrimming trimming)

@@ -62,7 +62,6 @@ namespace ComponentOwl.Samples.Tests
                 list.PopupToolTip += (sender, e) => events.Add("popup");
                 list.DrawToolTip += (sender, e) => events.Add("draw:" + e.ToolTipText);
 
-                Send(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
                 Point ownerDrawn = host.Center(list.GetItemBounds(list.Items[1]).SubItemBounds[1].BoundsText);
                 Send(list, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, ownerDrawn.X, ownerDrawn.Y, 0));
                 Assert.True(WaitFor(() => events.Contains("draw:Owner-drawn ToolTip text.")), string.Join(",", events));
@@ -72,7 +71,7 @@ namespace ComponentOwl.Samples.Tests
                 Assert.True(WaitFor(() => list.ToolTipShown != null && !list.ToolTipShown.OwnerDraw));
                 ToolTip tip = list.ToolTipShown;
                 Assert.Equal(new object[] { "Title", ToolTipIcon.Info, Color.DarkGreen, Color.LightCoral, true }, new object[] { tip.ToolTipTitle, tip.ToolTipIcon, tip.BackColor, tip.ForeColor, tip.IsBalloon });
-                Assert.Equal("popup", events[0]);
+                Assert.Equal(2, events.Count(text => text == "popup"));
 
                 Send(list, "OnMouseLeave", EventArgs.Empty);
                 Assert.Null(list.ToolTipShown);
@@ -313,11 +312,12 @@ namespace ComponentOwl.Samples.Tests
                 Rectangle header = list.GetColumnHeaderBounds(list.Columns[2]).BoundsOuter;
                 Assert.Equal("Text in this column is allowed to break on maximum of four lines.", TipAt(list, host.Center(header)));
 
-                // Each trimming and hotkey row draws the same text its own way.
+                // The same text is drawn differently by each trimming (compared among rows of one
+                // background: None/TrimWord/EllipsisWord, TrimCharacter/EllipsisCharacter/EllipsisPath)
+                // and by the hotkey rows.
                 Bitmap bitmap = host.Paint();
-                List<BetterListViewItem> rows = list.Groups[0].Items.Concat(list.Groups[2].Items).ToList();
-                List<string> inks = rows.Select(row => Ink(bitmap, list.GetItemBounds(row).SubItemBounds[1].BoundsInner)).ToList();
-                Assert.Equal(rows.Count, inks.Distinct().Count());
+                List<string> inks = list.Groups[0].Items.Concat(list.Groups[2].Items).Select(row => Ink(bitmap, list.GetItemBounds(row).SubItemBounds[1].BoundsInner)).ToList();
+                Assert.Equal(new[] { 3, 3, 2 }, new[] { new[] { 0, 2, 4 }, new[] { 1, 3, 5 }, new[] { 6, 7 } }.Select(rows => rows.Select(row => inks[row]).Distinct().Count()));
 
                 BetterListViewItem wrapped = list.Groups[1].Items[1];
                 int oneLine = list.GetItemBounds(wrapped).BoundsOuter.Height;

@@ -46,10 +46,10 @@ namespace ComponentOwl.Samples.Tests
         public void HeadersSortOnAClickOnlyWhileClickable()
         {
             ListView list = this.Open(typeof(ColumnReorderSampleControl));
-            Click(list, Header(list, 1));
+            Drag(list, Header(list, 1), Header(list, 1));
             Assert.Equal("03 04 05 06 09 11", Texts(list.Items.Select(item => item.SubItems[1].Text)));
             this.Option<CheckBox>("checkBoxMakeClickable").Checked = false;
-            Click(list, Header(list, 0));
+            Drag(list, Header(list, 0), Header(list, 0));
             Assert.Equal("03 04 05 06 09 11", Texts(list.Items.Select(item => item.SubItems[1].Text)));
         }
 
@@ -112,6 +112,12 @@ namespace ComponentOwl.Samples.Tests
             Assert.Null(issue316.ParentItem);
             Assert.Same(list.Groups[0], issue316.Group);
 
+            // A first child and its parent trade rows: the child moves up into the group.
+            BetterListViewItem coffee = list.Items[0];
+            Drag(list, At(list, coffee.ChildItems[0]), At(list, coffee));
+            Assert.Equal(new[] { list.Groups[0], list.Groups[0] }, list.Items.Take(2).Select(item => item.Group));
+            Assert.Equal(0, coffee.ChildItems.Count);
+
             // The last task of Phil and the first of Susan trade groups; a distant row is refused.
             list.Groups[1].IsExpanded = true;
             BetterListViewItem fan = Find(list, "Replace fan in my notebook");
@@ -120,7 +126,7 @@ namespace ComponentOwl.Samples.Tests
             Assert.Same(list.Groups[1], fan.Group);
             Assert.Same(list.Groups[0], golf.Group);
             Drag(list, At(list, list.Items[0]), At(list, golf));
-            Assert.Equal("Fix cofee machine in sales dept", list.Items[0].Text);
+            Assert.Equal("Notes: Maybe some rock-hard beans stuck in it.", list.Items[0].Text);
         }
 
         [Fact]
@@ -360,12 +366,6 @@ namespace ComponentOwl.Samples.Tests
         {
             typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, handler == "OnMouseMove" ? 0 : 1, point.X, point.Y, 0) });
-        }
-
-        private static void Click(ListView list, Point point)
-        {
-            Mouse(list, "OnMouseDown", point);
-            Mouse(list, "OnMouseUp", point);
         }
 
         private static void Drag(ListView list, Point from, Point to)
