@@ -71,7 +71,7 @@ namespace ComponentOwl.BetterListView
             this.OnDrawBackground(new BetterListViewDrawBackgroundEventArgs(graphics, this.ClientRectangleInner));
 
             Rectangle content = this.ContentRectangle;
-            Rectangle region = this.invalidationInfo.Region.IsEmpty ? content : Rectangle.Intersect(content, this.invalidationInfo.Region);
+            Rectangle region = content;
             GraphicsState state = graphics.Save();
             graphics.SetClip(content, CombineMode.Intersect);
 
