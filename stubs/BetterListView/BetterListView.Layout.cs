@@ -644,7 +644,7 @@ namespace ComponentOwl.BetterListView
                 height = Math.Max(height, group.Image.Height + 4);
             }
 
-            return height + 2 * GroupInnerPadding;
+            return Math.Max(height + 2 * GroupInnerPadding, this.LayoutGroupsCurrent.MinimumHeight);
         }
 
         private int MeasureColumnHeaderHeight()
@@ -701,7 +701,7 @@ namespace ComponentOwl.BetterListView
         /// </summary>
         private Padding GetItemSpacing()
         {
-            return this.view == BetterListViewView.Details ? Padding.Empty : new Padding(2);
+            return this.LayoutItemsCurrent.ElementOuterPadding;
         }
 
         /// <summary>

@@ -18,6 +18,7 @@ namespace ComponentOwl.BetterListView
         private ReadOnlyCollection<Size> imageSizes;
         private Padding imagePadding;
         private Padding elementInnerPadding;
+        private Padding elementOuterPadding;
         private ImageBorderType imageBorderType;
         private int imageBorderThickness;
         private int maximumTextLines;
@@ -31,6 +32,7 @@ namespace ComponentOwl.BetterListView
             this.imageSizes = new ReadOnlyCollection<Size>(new Size[] { imageSize });
             this.imagePadding = new Padding(2);
             this.elementInnerPadding = new Padding(2);
+            this.elementOuterPadding = new Padding(2);
             this.imageBorderType = ImageBorderType.None;
             this.imageBorderThickness = 1;
             this.maximumTextLines = maximumTextLines;
@@ -92,6 +94,19 @@ namespace ComponentOwl.BetterListView
             set
             {
                 this.elementInnerPadding = value;
+                this.NotifyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Padding between an item's slot (BoundsSpacing) and its outer bounds (BoundsOuter).
+        /// </summary>
+        public Padding ElementOuterPadding
+        {
+            get { return this.elementOuterPadding; }
+            set
+            {
+                this.elementOuterPadding = value;
                 this.NotifyChanged();
             }
         }
@@ -164,6 +179,7 @@ namespace ComponentOwl.BetterListView
         internal BetterListViewLayoutItemsDetails(BetterListView owner)
             : base(owner, new Size(16, 16), 1)
         {
+            this.ElementOuterPadding = Padding.Empty;
         }
     }
 
@@ -312,6 +328,7 @@ namespace ComponentOwl.BetterListView
     public sealed class BetterListViewLayoutGroups
     {
         private Padding textPadding = new Padding(4, 2, 4, 2);
+        private int minimumHeight;
 
         internal BetterListViewLayoutGroups(BetterListView owner)
         {
@@ -337,6 +354,20 @@ namespace ComponentOwl.BetterListView
             set
             {
                 this.textPadding = value;
+                this.NotifyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Smallest height of a group header in pixels, without the spacing above it; the header
+        /// grows to it (0 = from its content).
+        /// </summary>
+        public int MinimumHeight
+        {
+            get { return this.minimumHeight; }
+            set
+            {
+                this.minimumHeight = Math.Max(0, value);
                 this.NotifyChanged();
             }
         }

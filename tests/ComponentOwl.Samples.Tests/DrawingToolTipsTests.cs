@@ -190,6 +190,16 @@ namespace ComponentOwl.Samples.Tests
                 Color band = bitmap.GetPixel(bounds.BoundsOuter.Left + 4, bounds.BoundsOuter.Top + bounds.BoundsOuter.Height / 2);
                 Color spacing = bitmap.GetPixel(bounds.BoundsSpacing.Right - 2, bounds.BoundsSpacing.Bottom - 2);
                 Assert.True(band.G > band.R + 5 && spacing.G == spacing.R, band + " " + spacing);
+
+                Named<NumericUpDown>(options, "numericUpDownItemOuterPadding").Value = 6;
+                Assert.Equal(LastModifiedValue.ItemOuterPadding, options.LastModifiedValue);
+                bounds = list.GetItemBounds(list.Items[0]);
+                Assert.Equal(bounds.BoundsSpacing, Rectangle.Inflate(bounds.BoundsOuter, 6, 6));
+                band = host.Paint().GetPixel(bounds.BoundsSpacing.Left + 3, bounds.BoundsSpacing.Top + bounds.BoundsSpacing.Height / 2);
+                Assert.True(band.G > band.R + 5, band.ToString());
+                Named<NumericUpDown>(options, "numericUpDownGroupSize").Value = 100;
+                Assert.Equal(LastModifiedValue.GroupSize, options.LastModifiedValue);
+                Assert.InRange(list.GetGroupBounds(list.Groups[0]).BoundsSelection.Height, 90, 100);
             }
         }
 
