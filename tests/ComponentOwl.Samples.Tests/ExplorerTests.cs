@@ -14,6 +14,12 @@ namespace ComponentOwl.Samples.Tests
         private const string Title = "Better ListView 1.0 Samples Explorer";
 
         [Fact]
+        public void DesignerConstructorRefusesToRunOutsideTheDesigner()
+        {
+            Assert.Throws<ArgumentException>(() => new SamplesExplorerForm());
+        }
+
+        [Fact]
         public void StartUpBuildsEverySampleAndListsItsGroups()
         {
             ExplorerRun.Run(StartUpScript);
@@ -127,12 +133,17 @@ namespace ComponentOwl.Samples.Tests
             {
                 textBoxEmail.Text = "ann@b.example";
                 buttonSubmit.PerformClick();
-                textBoxEmail.Text = "abc";
-                buttonSubmit.PerformClick();
+                Assert.Contains("You will receive a message from us shortly. Thanks!", modalWindows.Texts.Single());
 
-                Assert.Equal(2, modalWindows.Texts.Count);
-                Assert.Contains("You will receive a message from us shortly. Thanks!", modalWindows.Texts[0]);
-                Assert.Contains("Please enter a valid email address.", modalWindows.Texts[1]);
+                // Nothing is sent for an empty text or one that is not an address.
+                foreach (string invalid in new[] { "", "abc", "ann@b", "ann b@c.example", "ann@@c.example" })
+                {
+                    textBoxEmail.Text = invalid;
+                    buttonSubmit.PerformClick();
+                    Assert.Contains("Please enter a valid email address.", modalWindows.Texts.Last());
+                }
+
+                Assert.Equal(6, modalWindows.Texts.Count);
             }
         }
 
