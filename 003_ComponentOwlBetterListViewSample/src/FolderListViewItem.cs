@@ -29,6 +29,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             this.icon = icon;
             this.iconExpanded = iconExpanded;
 
+            // A folder starts collapsed: the tree loads one level ahead and opens folders on demand.
+            this.IsExpanded = false;
+
             // Roots and special nodes are never given an image later, so the first one is set here.
             this.ImageIndex = (int)icon;
         }

@@ -339,11 +339,14 @@ namespace ComponentOwl.BetterListView
                 return;
             }
 
+            // A space typed while a search runs extends the search (OnKeyPress) instead.
             bool handled = false;
             this.LabelEditOnKeyDown(e, ref handled);
-            if (handled || this.KeyDownCore(e))
+            if (handled || (!(e.KeyCode == Keys.Space && this.SearchRunning) && this.KeyDownCore(e)))
             {
+                // A key handled here starts no type-to-search.
                 e.Handled = true;
+                e.SuppressKeyPress = true;
             }
         }
 

@@ -50,10 +50,9 @@ namespace ComponentOwl.BetterListView
                 return;
             }
 
-            int now = Environment.TickCount;
-            bool extend = this.searchText.Length != 0 && unchecked(now - this.searchTime) <= SearchTimeout;
+            bool extend = this.SearchRunning;
             this.searchText = extend ? this.searchText + e.KeyChar : e.KeyChar.ToString();
-            this.searchTime = now;
+            this.searchTime = Environment.TickCount;
             handled = true;
 
             BetterListViewItem focused = this.FocusedItem;
@@ -76,6 +75,11 @@ namespace ComponentOwl.BetterListView
             this.SetSelectedItems(new BetterListViewItem[] { matches[0] }, BetterListViewSelectionChangeMode.Search);
             this.SetFocusedItem(matches[0]);
             this.EnsureVisible(matches[0]);
+        }
+
+        private bool SearchRunning
+        {
+            get { return this.searchText.Length != 0 && unchecked(Environment.TickCount - this.searchTime) <= SearchTimeout; }
         }
 
         private static BetterListViewSearchSettings CreateDefaultSearchSettings()

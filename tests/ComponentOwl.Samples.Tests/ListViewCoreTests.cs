@@ -121,6 +121,20 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
+        public void SpaceTypedOnAnItemChecksItAndStartsNoSearch()
+        {
+            using (CoreHost host = new CoreHost(typeof(CheckBoxesSampleControl)))
+            {
+                // As a real key arrives: the key-down message, then its character.
+                host.Click(host.List.Items[0]);
+                host.Message(0x0100, (int)Keys.Space);
+                host.Message(0x0102, ' ');
+                Assert.Equal(CheckState.Checked, host.List.Items[0].CheckState);
+                Assert.Same(host.List.Items[0], host.List.SelectedItems.Single());
+            }
+        }
+
+        [Fact]
         public void ExpandButtonsAndKeysShowAndHideChildren()
         {
             using (CoreHost host = new CoreHost(typeof(ItemHierarchySampleControl)))
@@ -225,6 +239,12 @@ namespace ComponentOwl.Samples.Tests
         }
 
         public void Key(Keys keys) => this.Invoke("OnKeyDown", new KeyEventArgs(keys));
+
+        public void Message(int msg, int wParam)
+        {
+            Message message = System.Windows.Forms.Message.Create(this.List.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this.List, new object[] { message });
+        }
 
         public Bitmap Paint()
         {

@@ -277,5 +277,34 @@ namespace ComponentOwl.Samples.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void FileExplorerOpensAFolderCollapsedLoadingOneLevelAhead()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "explorer-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "a", "b", "c", "d", "e"));
+            try
+            {
+                using (CoreHost host = new CoreHost(typeof(FileExplorerSampleControl)))
+                {
+                    FolderListView tree = ExplorerRun.Field<FolderListView>(host.Sample.ContentControl, "folderListView");
+                    tree.SelectedDirectory = root;
+                    host.DoubleClick(host.At(host.Item("a")));
+                    host.DoubleClick(host.At(host.Item("b")));
+
+                    // The opened folder shows its subfolder closed, with its expand button: one level is loaded ahead.
+                    FolderListViewItem c = (FolderListViewItem)tree.SelectedFolderListViewItem.ChildItems[0];
+                    Assert.Equal(Path.Combine(root, "a", "b", "c"), c.FullPath);
+                    Assert.False(c.IsExpanded);
+                    Assert.Equal((int)FolderIcon.DirectoryClosed, c.ImageIndex);
+                    Assert.False(tree.GetItemBounds(c).BoundsExpandButton.IsEmpty);
+                    Assert.Empty(c.ChildItems[0].ChildItems);
+                }
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }
