@@ -388,8 +388,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
         /// </summary>
         private void DataGridViewOnCellEndEdit(object sender, DataGridViewCellEventArgs eventArgs)
         {
-            // It's necessary to refresh binding.
-            ((CurrencyManager) listView.BindingContext[listView.DataSource]).Refresh();
+            // It's necessary to refresh binding: after the grid ends its own key handling, as
+            // Mono's grid fails when its rows are reset while Enter moves to the next row.
+            BeginInvoke(new MethodInvoker(((CurrencyManager) listView.BindingContext[listView.DataSource]).Refresh));
         }
 
         private void ButtonAddListViewOnClick(object sender, EventArgs e)

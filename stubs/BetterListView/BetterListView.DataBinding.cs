@@ -304,15 +304,23 @@ namespace ComponentOwl.BetterListView
 
         private void DataBindingOnListChanged(object sender, ListChangedEventArgs e)
         {
-            // A caller that suspends binding rearranges the data and refreshes afterwards.
-            if (this.currencyManager.IsBindingSuspended)
+            // A caller that suspends binding rearranges the data and refreshes afterwards. (Mono
+            // also reports an empty list as suspended.)
+            if (this.currencyManager.IsBindingSuspended && this.currencyManager.Count != 0)
             {
                 return;
             }
 
-            if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && e.NewIndex < this.Items.Count &&
+            bool moved = e.ListChangedType == ListChangedType.ItemMoved && e.OldIndex >= 0 && e.OldIndex < this.Items.Count;
+            if ((e.ListChangedType == ListChangedType.ItemChanged || moved) && e.NewIndex >= 0 && e.NewIndex < this.Items.Count &&
                 this.Items.Count == this.currencyManager.List.Count)
             {
+                // A moved row (e.g. an edited one in a sorted view) takes its item along.
+                if (moved)
+                {
+                    this.Items.Insert(e.NewIndex > e.OldIndex ? e.NewIndex + 1 : e.NewIndex, this.Items[e.OldIndex]);
+                }
+
                 this.DataBindingFill(this.Items[e.NewIndex], this.currencyManager.List[e.NewIndex], this.DataBindingProperties());
             }
             else

@@ -68,8 +68,10 @@ namespace ComponentOwl.Samples.Tests
             // A list of objects tells nobody about changes; the grid's end of edit refreshes the binding.
             this.Choose<ComboBox>("comboBoxDataSource").SelectedIndex = 1;
             ((List<Person>)this.ListView.DataSource)[0].Age = 35;
+            this.sample.CreateControl();
             typeof(DataGridView).GetMethod("OnCellEndEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(this.Find<DataGridView>("dataGridView"), new object[] { new DataGridViewCellEventArgs(1, 0) });
+            Application.DoEvents();
             Assert.Equal("35", this.ListView.Items[0].SubItems[1].Text);
         }
 
@@ -97,6 +99,45 @@ namespace ComponentOwl.Samples.Tests
             Assert.False(this.ListView.DataBindingWriteBack(this.ListView.Items[0].SubItems[1], "abc"));
             Assert.Equal(34, ((DataTable)this.ListView.DataSource).Rows[0]["Age"]);
             Assert.Equal("34", this.ListView.Items[0].SubItems[1].Text);
+        }
+
+        [Fact]
+        public void AnEditedRowOfASortedTableMovesWithItsItemInTheListAndTheGrid()
+        {
+            this.Choose<ComboBox>("comboBoxDataSource").SelectedIndex = 2;
+            this.ClickHeader(0);
+            BetterListViewItem alice = this.ListView.Items[0];
+            this.ListView.RaiseAfterLabelEdit(new BetterListViewLabelEditEventArgs(alice.SubItems[0], "Zoe Adams", false));
+            Assert.Equal(new[] { "Bob Hudson", "Carol Jennings", "David Moore", "Eve Sanders", "Zoe Adams" }, this.ListView.Items.Select(item => item.Text));
+            Assert.Same(alice, this.ListView.Items[4]);
+            Assert.Equal("Zoe Adams", this.Find<DataGridView>("dataGridView").Rows[4].Cells[0].Value);
+        }
+
+        [Fact]
+        public void RemovingEveryRowOfADataViewEmptiesTheList()
+        {
+            this.Choose<ComboBox>("comboBoxDataSource").SelectedIndex = 3;
+            this.ListView.SelectedIndices.Set(Enumerable.Range(0, 5));
+            ExplorerRun.Click(this.Find<Button>("buttonRemoveListView"));
+            Assert.Equal(0, ((DataView)this.ListView.DataSource).Count);
+            Assert.Empty(this.ListView.Items);
+        }
+
+        [Fact]
+        public void AGridEditEndedWithEnterShowsInTheList()
+        {
+            using (CoreHost host = new CoreHost(typeof(DataBindSampleControl)))
+            {
+                host.Options<ComboBox>().SelectedIndex = 2;
+                DataGridView grid = CoreHost.Descendants(host.Sample.ContentControl).OfType<DataGridView>().Single();
+                grid.CurrentCell = grid.Rows[1].Cells[1];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "50";
+                typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { Keys.Enter });
+                Application.DoEvents();
+                Assert.Equal("50", host.List.Items[1].SubItems[1].Text);
+            }
         }
 
         [Fact]
