@@ -152,9 +152,16 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
         /// <summary>
         /// Runs when any child loses focus. Moving between checkboxes keeps focus inside the editor
         /// and does nothing. Only focus leaving the control and all its children commits the edit,
-        /// as an accept rather than a cancel.
+        /// as an accept rather than a cancel. The check waits until the focus has moved, as under
+        /// Mono the child taking it is not focused yet while the other one loses it.
         /// </summary>
         private void ControlOnLostFocus(object sender, EventArgs eventArgs)
+        {
+            if (this.IsHandleCreated)
+                this.BeginInvoke(new MethodInvoker(this.AcceptUnlessFocused));
+        }
+
+        private void AcceptUnlessFocused()
         {
             bool hasFocus = this.Focused;
             if (!hasFocus)

@@ -144,6 +144,29 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
+        public void TeaGradeEditorStaysOpenWhileTheFocusMovesAmongItsBoxes()
+        {
+            using (CoreHost host = new CoreHost(typeof(EmbeddedControlSampleControl)))
+            {
+                BetterListViewSubItem grade = host.List.Items[3].SubItems[2];
+                host.Click(host.List.Items[3]);
+                TeaGradeControl editor = OpenTeaGrade(host, grade);
+                List<CheckBox> boxes = CoreHost.Descendants(editor).OfType<CheckBox>().OrderBy(box => box.Top).ToList();
+                boxes[0].Focus();
+                boxes[1].Focus();
+                Application.DoEvents();
+                Assert.Same(editor, FindEditor(host));
+
+                // The focus leaving the editor accepts it.
+                boxes[1].Checked = true;
+                host.List.Focus();
+                Application.DoEvents();
+                Assert.Null(FindEditor(host));
+                Assert.Equal("TFOP", grade.Text);
+            }
+        }
+
+        [Fact]
         public void ReadOnlyModeStopsEditingAndCheckingUntilLifted()
         {
             using (CoreHost host = new CoreHost(typeof(ReadOnlyModeSampleControl)))
