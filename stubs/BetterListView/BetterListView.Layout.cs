@@ -724,7 +724,8 @@ namespace ComponentOwl.BetterListView
             int height;
             if (!LineHeights.TryGetValue(font, out height))
             {
-                LineHeights[font] = height = (int)Math.Ceiling(font.GetHeight(MeasureGraphics));
+                // DrawString may space lines wider than the font says (Mono does).
+                LineHeights[font] = height = (int)Math.Ceiling(Math.Max(font.GetHeight(MeasureGraphics), MeasureGraphics.MeasureString("A", font).Height));
             }
 
             return height;
@@ -778,7 +779,7 @@ namespace ComponentOwl.BetterListView
             if (wrapping != BetterListViewTextWrapping.None && width > 0)
             {
                 SizeF size = MeasureGraphics.MeasureString(text, font, width);
-                lines = Math.Max(lines, (int)Math.Round(size.Height / font.GetHeight(MeasureGraphics)));
+                lines = Math.Max(lines, (int)Math.Round(size.Height / MeasureGraphics.MeasureString("A", font).Height));
             }
 
             return Math.Max(1, Math.Min(lines, maximumLines));

@@ -68,8 +68,7 @@ namespace ComponentOwl.BetterListView
         }
 
         /// <summary>
-        /// ShowMultiColumnOnly: in a multi-column sort the secondary sorted columns are tinted
-        /// as well as the first one.
+        /// ShowMultiColumnOnly: the sorted columns are tinted only while two or more columns sort.
         /// </summary>
         [DefaultValue(BetterListViewSortedColumnsRowsHighlight.ShowMultiColumnOnly)]
         public BetterListViewSortedColumnsRowsHighlight SortedColumnsRowsHighlight
@@ -132,7 +131,8 @@ namespace ComponentOwl.BetterListView
         /// </summary>
         private void PaintSortedColumns(Graphics graphics, BetterListViewItemBounds itemBounds)
         {
-            if (this.View != BetterListViewView.Details)
+            if (this.View != BetterListViewView.Details ||
+                (this.sortedColumnsRowsHighlight == BetterListViewSortedColumnsRowsHighlight.ShowMultiColumnOnly && this.sortList.Count < 2))
             {
                 return;
             }

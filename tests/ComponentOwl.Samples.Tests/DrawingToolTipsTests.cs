@@ -312,6 +312,19 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
+        public void EveryLineOfAMultiLineItemIsDrawn()
+        {
+            using (CoreHost host = new CoreHost(typeof(NonselectableItemsSampleControl)))
+            {
+                // The intro's three written lines (the second one is empty) show as three runs of inked rows.
+                Rectangle text = host.List.GetItemBounds(host.List.Items[0]).SubItemBounds[0].BoundsText;
+                Bitmap bitmap = host.Paint();
+                bool[] inked = Enumerable.Range(text.Top, text.Height).Select(y => Enumerable.Range(text.Left, text.Width).Any(x => bitmap.GetPixel(x, y).GetBrightness() < 0.8f)).ToArray();
+                Assert.Equal(3, inked.Where((row, i) => row && (i == 0 || !inked[i - 1])).Count());
+            }
+        }
+
+        [Fact]
         public void TextSampleTipsLineOptionsAndEveryTrimmingAndHotkeyRowDiffer()
         {
             using (CoreHost host = new CoreHost(typeof(TextSampleControl)))

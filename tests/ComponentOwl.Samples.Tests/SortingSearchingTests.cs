@@ -108,14 +108,18 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
-        public void SortSampleTintsSortedColumnsInTheCustomColour()
+        public void SortSampleTintsTheColumnsOfAMultiColumnSortOnlyInTheCustomColour()
         {
             using (Host host = new Host(typeof(SortSampleControl)))
             {
+                // ShowMultiColumnOnly: one sorted column is not tinted, a second one tints both.
                 host.ClickHeader(1);
+                Assert.Equal(Color.White.ToArgb(), host.Pixel(112 + 148, 40).ToArgb());
+                host.ShiftClickHeader(3);
                 Color plain = host.Pixel(112 + 148, 40);
                 Assert.True(plain.R == plain.B && plain.R < 250, "default tint: " + plain);
-                Assert.Equal(Color.White.ToArgb(), host.Pixel(112 + 152 + 60, 40).ToArgb());
+                Assert.Equal(plain.ToArgb(), host.Pixel(408 - 4, 40).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), host.Pixel(112 + 152 + 32, 40).ToArgb());
 
                 host.Find<CheckBox>("Custom sorted column color").Checked = true;
                 Color custom = host.Pixel(112 + 148, 40);
