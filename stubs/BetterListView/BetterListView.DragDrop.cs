@@ -483,8 +483,8 @@ namespace ComponentOwl.BetterListView
         }
 
         /// <summary>
-        /// Where a drop at the point goes. Over an item: before or after it (in Details by the
-        /// vertical half, elsewhere the horizontal), in its middle inside it when reordering may
+        /// Where a drop at the point goes. Over an item: before or after it (in Details and List
+        /// view by the vertical half, elsewhere the horizontal), in its middle inside it when reordering may
         /// create children, the whole item when swapping; after an expanded parent means before
         /// its first child, and after the last row of a branch the x position picks the level.
         /// Over a group header: into the group; below everything: after the last item. Null
@@ -521,7 +521,7 @@ namespace ComponentOwl.BetterListView
 
             bool details = this.view == BetterListViewView.Details;
             Rectangle slot = this.ToClient(element.Slot);
-            double position = details ? (point.Y - slot.Top) / (double)slot.Height : (point.X - slot.Left) / (double)slot.Width;
+            double position = details || this.view == BetterListViewView.List ? (point.Y - slot.Top) / (double)slot.Height : (point.X - slot.Left) / (double)slot.Width;
             bool inside = reorder && (this.itemReorderOptions & BetterListViewItemReorderOptions.AllowCreateChild) != 0 &&
                           (this.itemReorderMode == BetterListViewItemReorderMode.Enabled || this.itemReorderMode == BetterListViewItemReorderMode.Drag);
             if (inside && position >= 0.25 && position < 0.75)
@@ -951,6 +951,7 @@ namespace ComponentOwl.BetterListView
 
             Rectangle outer = this.BuildItemBounds(element).BoundsOuter;
             bool details = this.view == BetterListViewView.Details;
+            bool lines = details || this.view == BetterListViewView.List;
             switch (location.DropPart)
             {
                 case BetterListViewDropPart.Inside:
@@ -958,7 +959,7 @@ namespace ComponentOwl.BetterListView
                     break;
 
                 case BetterListViewDropPart.Before:
-                    bounds = details ? new Rectangle(outer.Left, outer.Top, outer.Width, 0) : new Rectangle(outer.Left, outer.Top, 0, outer.Height);
+                    bounds = lines ? new Rectangle(outer.Left, outer.Top, outer.Width, 0) : new Rectangle(outer.Left, outer.Top, 0, outer.Height);
                     break;
 
                 default:
@@ -972,7 +973,7 @@ namespace ComponentOwl.BetterListView
 
                     Rectangle last = this.BuildItemBounds(this.elements[index]).BoundsOuter;
                     int left = outer.Left - (item.Level - level) * (details ? this.IndentEffective : 0);
-                    bounds = details ? Rectangle.FromLTRB(left, last.Bottom, last.Right, last.Bottom) : new Rectangle(last.Right, last.Top, 0, last.Height);
+                    bounds = lines ? Rectangle.FromLTRB(left, last.Bottom, last.Right, last.Bottom) : new Rectangle(last.Right, last.Top, 0, last.Height);
                     break;
             }
 

@@ -118,7 +118,7 @@ namespace ComponentOwl.BetterListView
             }
 
             Point point = new Point(location.X + this.scrollOffset.X, location.Y - this.headerHeight + this.scrollOffset.Y);
-            for (int i = this.FindFirstElement(point.Y); i < this.elements.Count && this.elements[i].Slot.Top <= point.Y; i++)
+            for (int i = this.FindFirstElement(point.Y); i < this.elements.Count && (this.view == BetterListViewView.List || this.elements[i].Slot.Top <= point.Y); i++)
             {
                 if (this.elements[i].Slot.Contains(point))
                 {

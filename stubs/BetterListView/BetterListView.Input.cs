@@ -388,7 +388,7 @@ namespace ComponentOwl.BetterListView
             {
                 case Keys.Up:
                 case Keys.Down:
-                    next = current < 0 ? 0 : (details ? current + (e.KeyCode == Keys.Down ? 1 : -1) : FindVertical(navigable, current, e.KeyCode == Keys.Down));
+                    next = current < 0 ? 0 : (details || this.view == BetterListViewView.List ? current + (e.KeyCode == Keys.Down ? 1 : -1) : FindVertical(navigable, current, e.KeyCode == Keys.Down));
                     break;
 
                 case Keys.Left:
@@ -682,7 +682,8 @@ namespace ComponentOwl.BetterListView
                 return;
             }
 
-            CheckState next = item.CheckState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
+            // Two-state boxes draw an indeterminate item checked, so a click unchecks it.
+            CheckState next = item.CheckState == CheckState.Unchecked ? CheckState.Checked : CheckState.Unchecked;
             if (this.checkBoxes == BetterListViewCheckBoxes.ThreeState)
             {
                 next = item.CheckState == CheckState.Unchecked ? CheckState.Checked : (item.CheckState == CheckState.Checked ? CheckState.Indeterminate : CheckState.Unchecked);

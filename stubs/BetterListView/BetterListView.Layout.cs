@@ -248,7 +248,15 @@ namespace ComponentOwl.BetterListView
                 top = element.Slot.Bottom - viewHeight;
             }
 
-            this.SetScrollOffset(new Point(this.scrollOffset.X, top));
+            // Flow views scroll sideways too (List view's columns, items wider than the view).
+            int left = this.scrollOffset.X;
+            if (this.view != BetterListViewView.Details)
+            {
+                int viewWidth = this.ContentRectangle.Width;
+                left = element.Slot.Left < left || element.Slot.Width > viewWidth ? element.Slot.Left : Math.Max(left, element.Slot.Right - viewWidth);
+            }
+
+            this.SetScrollOffset(new Point(left, top));
         }
 
         internal void EnsureVisible(BetterListViewItem item)
@@ -317,7 +325,7 @@ namespace ComponentOwl.BetterListView
             for (int pass = 0; pass < 3; pass++)
             {
                 int viewWidth = Math.Max(0, client.Width - (needV ? this.vScrollBar.Width : 0));
-                this.LayoutPass(viewWidth);
+                this.LayoutPass(viewWidth, client.Height - (needH ? this.hScrollBar.Height : 0));
                 int viewHeight = client.Height - this.headerHeight - (needH ? this.hScrollBar.Height : 0);
                 bool v = needV || this.contentSize.Height > viewHeight;
                 bool h = needH || this.contentSize.Width > viewWidth;
@@ -333,7 +341,7 @@ namespace ComponentOwl.BetterListView
             this.UpdateScrollBars(needV, needH);
         }
 
-        private void LayoutPass(int viewWidth)
+        private void LayoutPass(int viewWidth, int viewHeight)
         {
             this.elements.Clear();
             this.itemElements.Clear();
@@ -370,23 +378,33 @@ namespace ComponentOwl.BetterListView
             // Flow views share one cell size.
             Size cell = details ? Size.Empty : this.MeasureCell(flat);
 
+            // List view: items run down in columns as tall as the view, each group (its header
+            // above) in its own columns beside the previous group's.
+            bool list = this.view == BetterListViewView.List;
+            int columnHeight = viewHeight - this.headerHeight;
+            int groupLeft = 0;
+            int listBottom = 0;
+
             int y = 0;
             int index = 0;
             foreach (KeyValuePair<BetterListViewGroup, List<BetterListViewItem>> bucket in buckets)
             {
                 BetterListViewGroup group = bucket.Key;
                 bool showHeader = group != null && (group != this.defaultGroup || this.showDefaultGroupHeader);
+                LayoutElement header = null;
+                y = list ? 0 : y;
                 if (showHeader)
                 {
-                    int height = this.MeasureGroupHeaderHeight(group) + (this.elements.Count != 0 ? GroupSpacing : 0);
-                    LayoutElement header = new LayoutElement { Group = group, Slot = new Rectangle(0, y, rowWidth, height) };
+                    int height = this.MeasureGroupHeaderHeight(group) + (this.elements.Count != 0 && !list ? GroupSpacing : 0);
+                    header = new LayoutElement { Group = group, Slot = new Rectangle(groupLeft, y, rowWidth, height) };
                     this.elements.Add(header);
                     this.groupElements[group] = header;
                     y += height;
                 }
 
                 // Elements of this bucket are the next ones in 'flat'.
-                int x = 0;
+                int top = y;
+                int x = list ? groupLeft : 0;
                 bool rowOpen = false;
                 bool shown = !showHeader || group.IsExpanded;
                 for (; index < flat.Count && flat[index].Group == group; index++)
@@ -402,6 +420,18 @@ namespace ComponentOwl.BetterListView
                         int height = this.MeasureItemHeightDetails(element, rowWidth);
                         element.Slot = new Rectangle(0, y, rowWidth, height);
                         y += height;
+                    }
+                    else if (list)
+                    {
+                        if (rowOpen && y + cell.Height > columnHeight)
+                        {
+                            x += cell.Width;
+                            y = top;
+                        }
+
+                        element.Slot = new Rectangle(x, y, cell.Width, cell.Height);
+                        y += cell.Height;
+                        rowOpen = true;
                     }
                     else
                     {
@@ -420,19 +450,31 @@ namespace ComponentOwl.BetterListView
                     this.itemElements[element.Item] = element;
                 }
 
-                if (rowOpen)
+                if (list)
+                {
+                    // The header spans the group's columns; the next group starts beside them.
+                    if (header != null)
+                    {
+                        header.Slot = new Rectangle(groupLeft, 0, x + cell.Width - groupLeft, header.Slot.Height);
+                    }
+
+                    listBottom = Math.Max(listBottom, y);
+                    groupLeft = x + cell.Width + (header != null ? GroupSpacing : 0);
+                }
+                else if (rowOpen)
                 {
                     y += cell.Height;
                 }
             }
 
-            int contentWidth = details ? (this.columnsVisible ? columnsWidth : viewWidth) : viewWidth;
+            // Flow views are as wide as their widest row (or, in List view, their columns).
+            int contentWidth = details ? (this.columnsVisible ? columnsWidth : viewWidth) : Math.Max(viewWidth, list ? groupLeft : cell.Width);
             if (this.columnsVisible)
             {
                 contentWidth = Math.Max(contentWidth, columnsWidth);
             }
 
-            this.contentSize = new Size(contentWidth, y);
+            this.contentSize = new Size(contentWidth, list ? listBottom : y);
         }
 
         /// <summary>
@@ -921,7 +963,7 @@ namespace ComponentOwl.BetterListView
             BetterListViewGroup group = element.Group;
             BetterListViewGroupBounds bounds = new BetterListViewGroupBounds();
             Rectangle slot = this.ToClient(element.Slot);
-            int spacing = this.elements.Count != 0 && this.elements[0] == element ? 0 : GroupSpacing;
+            int spacing = this.view == BetterListViewView.List || (this.elements.Count != 0 && this.elements[0] == element) ? 0 : GroupSpacing;
             Rectangle outer = Rectangle.FromLTRB(slot.Left, Math.Min(slot.Bottom, slot.Top + spacing), slot.Right, slot.Bottom);
             Rectangle inner = Deflate(outer, new Padding(GroupInnerPadding));
             int middle = inner.Y + inner.Height / 2;

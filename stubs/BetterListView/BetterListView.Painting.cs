@@ -299,10 +299,15 @@ namespace ComponentOwl.BetterListView
 
         /// <summary>
         /// First element whose slot reaches below 'top' (content coordinates); slot bottoms grow
-        /// in display order.
+        /// in display order, but for List view's columns, which start from the first.
         /// </summary>
         private int FindFirstElement(int top)
         {
+            if (this.view == BetterListViewView.List)
+            {
+                return 0;
+            }
+
             int low = 0;
             int high = this.elements.Count;
             while (low < high)

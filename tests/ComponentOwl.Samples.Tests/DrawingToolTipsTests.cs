@@ -149,6 +149,17 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
+        public void OwnerDrawSampleItemsShowThroughTheBackgroundOverlay()
+        {
+            using (CoreHost host = new CoreHost(typeof(OwnerDrawSampleControl)))
+            {
+                // The 320 px image drawn over the middle of the list covers every item here.
+                host.List.Size = new Size(330, 330);
+                Assert.NotEqual(0, InkWidth(host.Paint(), host.List.GetItemBounds(host.List.Items[0]).BoundsInner));
+            }
+        }
+
+        [Fact]
         public void InvisibleItemsCloseUpWhenHiddenLeaveABlankSlotWhenOwnerDrawnAndReshow()
         {
             using (CoreHost host = new CoreHost(typeof(InvisibleItemsSampleControl)))
@@ -236,6 +247,38 @@ namespace ComponentOwl.Samples.Tests
                 Rectangle image = list.GetItemBounds(list.Items[0]).BoundsImage;
                 Bitmap bitmap = host.Paint();
                 Assert.Equal(new[] { true, false }, new[] { 3, 8 }.Select(offset => bitmap.GetPixel(image.Left - offset, image.Top + image.Height / 2).GetBrightness() < 0.8f));
+            }
+        }
+
+        [Fact]
+        public void AThumbnailWiderThanTheListScrollsSideways()
+        {
+            using (CoreHost host = new CoreHost(typeof(ThumbnailsSampleControl)))
+            {
+                ListView list = host.List;
+                list.FindForm().ClientSize = new Size(500, 400);
+                Named<TrackBar>(host.Sample.OptionsControl, "trackBarThumbnailSize").Value = 16;
+                HScrollBar bar = list.Controls.OfType<HScrollBar>().Single();
+                Assert.True(bar.Visible);
+                bar.Value = bar.Maximum - bar.LargeChange + 1;
+                Assert.InRange(list.GetItemBounds(list.Items[0]).BoundsImage.Right, 0, list.ClientSize.Width);
+            }
+        }
+
+        [Fact]
+        public void ListViewRunsItemsDownInColumns()
+        {
+            using (CoreHost host = new CoreHost(typeof(CheckBoxesSampleControl)))
+            {
+                ListView list = host.List;
+                host.Options<ComboBox>().SelectedIndex = (int)BetterListViewView.List;
+                Rectangle first = list.GetItemBounds(list.Items[0]).BoundsOuter;
+                list.Height = first.Height * 2 + 8;
+                Rectangle second = list.GetItemBounds(list.Items[1]).BoundsOuter;
+                Rectangle third = list.GetItemBounds(list.Items[2]).BoundsOuter;
+                Assert.True(second.Left == first.Left && second.Top > first.Top, second.ToString());
+                Assert.True(third.Left > first.Left && third.Top == first.Top, third.ToString());
+                Assert.Same(list.Items[2], list.GetItemAt(host.Center(third)));
             }
         }
 

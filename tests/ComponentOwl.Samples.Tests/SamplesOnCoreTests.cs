@@ -37,11 +37,12 @@ namespace ComponentOwl.Samples.Tests
                 Assert.Equal("Checked Indeterminate Unchecked", string.Join(" ", states));
                 Assert.Empty(host.List.SelectedItems);
 
-                // Two-state boxes: the indeterminate item goes to Checked, then Unchecked.
+                // Two-state boxes: the indeterminate item, drawn checked, goes to Unchecked, then Checked.
                 host.Find<CheckBox>("Three state check boxes").Checked = false;
                 host.Click(box(2));
-                host.Click(box(2));
                 Assert.Equal(CheckState.Unchecked, items[2].CheckState);
+                host.Click(box(2));
+                Assert.Equal(CheckState.Checked, items[2].CheckState);
 
                 Assert.True(host.List.GetItemBounds(items[3]).BoundsCheckBox.IsEmpty);
                 host.Find<CheckBox>("Hide some check boxes").Checked = false;
