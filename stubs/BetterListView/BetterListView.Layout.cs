@@ -325,8 +325,9 @@ namespace ComponentOwl.BetterListView
             for (int pass = 0; pass < 3; pass++)
             {
                 int viewWidth = Math.Max(0, client.Width - (needV ? this.vScrollBar.Width : 0));
-                this.LayoutPass(viewWidth, client.Height - (needH ? this.hScrollBar.Height : 0));
-                int viewHeight = client.Height - this.headerHeight - (needH ? this.hScrollBar.Height : 0);
+                int height = client.Height - (needH ? this.hScrollBar.Height : 0);
+                this.LayoutPass(viewWidth, height);
+                int viewHeight = height - this.headerHeight;
                 bool v = needV || this.contentSize.Height > viewHeight;
                 bool h = needH || this.contentSize.Width > viewWidth;
                 if (v == needV && h == needH)

@@ -123,7 +123,7 @@ namespace ComponentOwl.Samples.Tests
 
                 // Keemun holds Flowery, Orange and Pekoe; adding the other three gives all six.
                 TeaGradeControl editor = OpenTeaGrade(host, grade);
-                List<CheckBox> boxes = CoreHost.Descendants(editor).OfType<CheckBox>().OrderBy(box => box.Top).ToList();
+                List<CheckBox> boxes = Boxes(editor);
                 Assert.Equal("Flowery Orange Pekoe", string.Join(" ", boxes.Where(box => box.Checked).Select(box => box.Text)));
                 boxes.ForEach(box => box.Checked = true);
                 Click(editor, "Submit");
@@ -131,12 +131,12 @@ namespace ComponentOwl.Samples.Tests
 
                 // Cancel keeps the value; nothing checked and submitted gives "unknown".
                 editor = OpenTeaGrade(host, grade);
-                boxes = CoreHost.Descendants(editor).OfType<CheckBox>().ToList();
+                boxes = Boxes(editor);
                 boxes.ForEach(box => box.Checked = false);
                 Click(editor, "Cancel");
                 Assert.Equal("FTGFOP", grade.Text);
                 editor = OpenTeaGrade(host, grade);
-                CoreHost.Descendants(editor).OfType<CheckBox>().ToList().ForEach(box => box.Checked = false);
+                Boxes(editor).ForEach(box => box.Checked = false);
                 Click(editor, "Submit");
                 Assert.Equal("unknown", grade.Text);
                 Assert.Null(FindEditor(host));
@@ -151,7 +151,7 @@ namespace ComponentOwl.Samples.Tests
                 BetterListViewSubItem grade = host.List.Items[3].SubItems[2];
                 host.Click(host.List.Items[3]);
                 TeaGradeControl editor = OpenTeaGrade(host, grade);
-                List<CheckBox> boxes = CoreHost.Descendants(editor).OfType<CheckBox>().OrderBy(box => box.Top).ToList();
+                List<CheckBox> boxes = Boxes(editor);
                 boxes[0].Focus();
                 boxes[1].Focus();
                 Application.DoEvents();
@@ -270,6 +270,11 @@ namespace ComponentOwl.Samples.Tests
         {
             host.Click(CellCenter(host, grade.Item, 2));
             return Editor<TeaGradeControl>(host);
+        }
+
+        private static List<CheckBox> Boxes(Control editor)
+        {
+            return CoreHost.Descendants(editor).OfType<CheckBox>().OrderBy(box => box.Top).ToList();
         }
 
         private static Point CellCenter(CoreHost host, BetterListViewItem item, int index)
