@@ -331,6 +331,12 @@ namespace ComponentOwl.BetterListView
             return base.IsInputKey(keyData);
         }
 
+        // Typed characters stay with the list (type-to-search) instead of going to the form's mnemonics.
+        protected override bool IsInputChar(char charCode)
+        {
+            return !char.IsControl(charCode) || base.IsInputChar(charCode);
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);

@@ -109,6 +109,27 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
+        public void LettersTypedInASampleListSearchItRatherThanReachingTheEmailLabelsMnemonic()
+        {
+            ExplorerRun.Run(TypingScript);
+        }
+
+        private static void TypingScript(SamplesExplorerForm form)
+        {
+            BetterListView.BetterListView list = (BetterListView.BetterListView)((SampleControl)Select(form, "Check Boxes")).Component;
+            foreach (char letter in "set")
+            {
+                // As the message loop hands a character on: first offered as a mnemonic, then to the list.
+                Message message = Message.Create(list.Handle, 0x0102, (IntPtr)letter, IntPtr.Zero);
+                Assert.False(list.PreProcessMessage(ref message));
+                typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { message });
+            }
+
+            Assert.Equal("set up RSS feed to get news", list.SelectedItems.Single().Text);
+            Assert.Empty(ExplorerRun.Field<TextBox>(form, "textBoxEmail").Text);
+        }
+
+        [Fact]
         public void SubmitPostsAValidAddressAndRefusesAnInvalidOne()
         {
             using (SubscriptionServiceProcess service = new SubscriptionServiceProcess())
