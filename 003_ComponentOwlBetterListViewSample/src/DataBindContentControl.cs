@@ -403,16 +403,19 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                     MessageBoxIcon.Asterisk);
                 return;
             }
+            object newRow;
             if (dataSourceType == DataSourceType.ListPerson)
             {
-                ((List<Person>) listView.DataSource).Add(new Person());
+                newRow = new Person();
+                ((List<Person>) listView.DataSource).Add((Person) newRow);
             }
             else if (dataSourceType == DataSourceType.DataTable || dataSourceType == DataSourceType.DataView)
             {
                 DataTable dataTable = dataSourceType == DataSourceType.DataTable
                     ? (DataTable) listView.DataSource
                     : ((DataView) listView.DataSource).Table;
-                dataTable.Rows.Add(dataTable.NewRow());
+                newRow = dataTable.NewRow();
+                dataTable.Rows.Add((DataRow) newRow);
             }
             else
             {
@@ -424,8 +427,15 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             var currencyManager = (CurrencyManager) listView.BindingContext[listView.DataSource];
             // Refresh makes the binding see the new row before the position is moved to it.
             currencyManager.Refresh();
-            // Moves to the new last row so that BeginEdit opens it.
-            currencyManager.Position = currencyManager.Count - 1;
+            // Moves to the new row, wherever a sorted view placed it, so that BeginEdit opens it.
+            for (int index = 0; index < currencyManager.Count; index++)
+            {
+                object row = currencyManager.List[index];
+                if (row == newRow || (row is DataRowView && ((DataRowView) row).Row == newRow))
+                {
+                    currencyManager.Position = index;
+                }
+            }
 
             listView.Focus();
             listView.BeginEdit();

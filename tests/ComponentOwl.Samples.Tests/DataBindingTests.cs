@@ -114,6 +114,17 @@ namespace ComponentOwl.Samples.Tests
         }
 
         [Fact]
+        public void AddInASortedViewMovesToTheNewRowWhereTheSortPlacedIt()
+        {
+            this.Choose<ComboBox>("comboBoxDataSource").SelectedIndex = 3;
+            this.ClickHeader(0);
+            ExplorerRun.Click(this.Find<Button>("buttonAddListView"));
+            Assert.Equal(string.Empty, this.ListView.Items[0].Text);
+            Assert.Equal(0, this.Manager.Position);
+            Assert.Same(this.ListView.Items[0], this.ListView.SelectedItems.Single());
+        }
+
+        [Fact]
         public void RemovingEveryRowOfADataViewEmptiesTheList()
         {
             this.Choose<ComboBox>("comboBoxDataSource").SelectedIndex = 3;
