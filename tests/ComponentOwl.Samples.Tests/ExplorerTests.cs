@@ -117,12 +117,13 @@ namespace ComponentOwl.Samples.Tests
         private static void TypingScript(SamplesExplorerForm form)
         {
             BetterListView.BetterListView list = (BetterListView.BetterListView)((SampleControl)Select(form, "Check Boxes")).Component;
+            CoreHost host = new CoreHost(list);
             foreach (char letter in "set")
             {
                 // As the message loop hands a character on: first offered as a mnemonic, then to the list.
                 Message message = Message.Create(list.Handle, 0x0102, (IntPtr)letter, IntPtr.Zero);
                 Assert.False(list.PreProcessMessage(ref message));
-                typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { message });
+                host.Message(message.Msg, letter);
             }
 
             Assert.Equal("set up RSS feed to get news", list.SelectedItems.Single().Text);
