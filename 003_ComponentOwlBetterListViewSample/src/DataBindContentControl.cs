@@ -475,7 +475,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
             currencyManager.Refresh();
 
-            // Clamps the selection to the shrunk list. An emptied list yields -1.
+            // Clamps the selection to the shrunk list. An emptied list yields -1, which selects
+            // nothing.
             targetSelectedIndex = Math.Min(targetSelectedIndex, currencyManager.Count - 1);
             if (listView.DataBindPosition)
             {
@@ -483,7 +484,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             }
             else
             {
-                listView.SelectedIndices.Set(new[] {targetSelectedIndex});
+                listView.SelectedIndices.Set(targetSelectedIndex >= 0 ? new[] {targetSelectedIndex} : new int[0]);
             }
         }
 

@@ -266,10 +266,10 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 				if (eventArgsItems != null && eventArgsItems.Item != null)
 					{
 						// Item.
-					int dropIndex = (eventArgsItems.ItemDropPart == BetterListViewDropPart.Inside) ? eventArgsItems.Item.Index : eventArgsItems.Item.Index + 1;
-					// The drop index is the target item's index for an Inside drop and one past it
-					// for any other part, so dropping after the item at index 2 inserts the new
-					// items from index 3 onward.
+					int dropIndex = (eventArgsItems.ItemDropPart != BetterListViewDropPart.After) ? eventArgsItems.Item.Index : eventArgsItems.Item.Index + 1;
+					// The drop index is the target item's index for a Before or Inside drop and one
+					// past it for an After drop, so dropping after the item at index 2 inserts the
+					// new items from index 3 onward.
 					listViewTarget.Items.InsertRange(dropIndex, items);
 					}
 				else
@@ -286,7 +286,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 				BetterListViewItemDropEventArgs eventArgsItems = eventArgs as BetterListViewItemDropEventArgs;
 				if (eventArgsItems != null && eventArgsItems.Item != null)
 					{
-					int dropIndex = (eventArgsItems.ItemDropPart == BetterListViewDropPart.Inside) ? eventArgsItems.Item.Index : eventArgsItems.Item.Index + 1;
+					int dropIndex = (eventArgsItems.ItemDropPart != BetterListViewDropPart.After) ? eventArgsItems.Item.Index : eventArgsItems.Item.Index + 1;
 					listViewTarget.Items.Insert(dropIndex, item);
 					}
 				else

@@ -166,11 +166,13 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             foreach (string someFile in filesInPath)
             {
                 FileInfo fileInfo;
+                long length;
 
                 try
                 {
                     // A file whose info cannot be obtained is skipped on its own.
                     fileInfo = new FileInfo(someFile);
+                    length = fileInfo.Length;
                 }
                 catch (System.Security.SecurityException)
                 {
@@ -180,12 +182,16 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                 {
                     continue;
                 }
+                catch (IOException)
+                {
+                    continue;
+                }
 
                 FileListViewItem item = new FileListViewItem(this.iconFile, fileInfo.Name, someFile, false);
                 item.SubItems.Add(new BetterListViewSubItem { Text = fileInfo.Extension });
                 // Key keeps the raw byte count and creation time beside the formatted Text. As
                 // strings, "900.00 B" would sort after "1.50 KB".
-                item.SubItems.Add(new BetterListViewSubItem { AlignHorizontal = TextAlignmentHorizontal.Right, Key = fileInfo.Length, Text = IOUtils.GetSizeString(fileInfo.Length) });
+                item.SubItems.Add(new BetterListViewSubItem { AlignHorizontal = TextAlignmentHorizontal.Right, Key = length, Text = IOUtils.GetSizeString(length) });
                 item.SubItems.Add(new BetterListViewSubItem { AlignHorizontal = TextAlignmentHorizontal.Right, Key = fileInfo.CreationTime, Text = fileInfo.CreationTime.ToShortDateString() });
                 this.fileListView.Items.Add(item);
             }

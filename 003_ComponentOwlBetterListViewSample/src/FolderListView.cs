@@ -127,9 +127,10 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         return;
       }
 
+      // A full rebuild replaces the roots, so the walk stops there.
       foreach (FolderListViewItem root in this.Items) {
-        if (root.IsExpanded) {
-          this.Renew(root);
+        if (root.IsExpanded && this.Renew(root)) {
+          return;
         }
       }
     }
@@ -243,8 +244,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
       if (!continueLoop) {
         foreach (FolderListViewItem tmp in item.ChildItems) {
           if (!Directory.Exists(tmp.FullPath)) {
-            this.UpdateItemIcon(tmp);
-            this.AddDirectories(tmp);
+            this.UpdateItemIcon(item);
+            this.AddDirectories(item);
             break; 
           }
         }

@@ -62,8 +62,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
             path = path.Trim();
 
-            // The trimmed path must not be empty, or indexing its last character throws.
-            if (path[path.Length - 1] == Path.DirectorySeparatorChar)
+            // Every trailing separator is removed; a path of separators only, such as the root "/",
+            // becomes empty.
+            while (path.Length != 0 && path[path.Length - 1] == Path.DirectorySeparatorChar)
                 path = path.Remove(path.Length - 1, 1);
 
             string twoSeparators = new string(Path.DirectorySeparatorChar, 2);

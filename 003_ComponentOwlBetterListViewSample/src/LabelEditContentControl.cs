@@ -32,7 +32,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
             });
 
             // Every column, the first included, gets sub-item label editing; the embedded-control
-            // handler still serves only sub-item indices 1 and 2.
+            // handler serves sub-item indices 1 and 2 and leaves the name column to the stock text
+            // box.
             foreach (var bLvColumnHeader in listView.Columns) {
                 bLvColumnHeader.Style = BetterListViewColumnHeaderStyle.AllowsSubItemLabelEdit;
             }
@@ -103,6 +104,10 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         ///     Requests for specified control for editing label of off the specified sub-item.
         /// </summary>
         private IBetterListViewEmbeddedControl BetterListViewRequestEmbeddedControl(object sender, BetterListViewRequestEmbeddedControlEventArgs eventArgs) {
+            // 1. sub-item is the name, edited in the stock text box.
+            if (eventArgs.SubItem.Index == 0) {
+                return null;
+            }
             // 2. sub-item is for birth date.
             if (eventArgs.SubItem.Index == 1) {
                 // Index 1 is the birthdate column, edited with a date picker.
@@ -127,8 +132,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
                 return result;
             }
 
-            // Other sub-items, including the name column when sub-item editing is requested there,
-            // reach this throw.
+            // Other sub-items reach this throw.
             throw new ApplicationException("Request embedded control for unsupported column.");
         }
 

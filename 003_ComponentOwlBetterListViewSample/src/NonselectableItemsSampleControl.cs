@@ -101,8 +101,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
     private void BetterListViewDrawItem(object sender, BetterListViewDrawItemEventArgs eventArgs)
     {
       // Narrow bounds are skipped because the bar is inset 16 pixels on each side; the rectangle
-      // width would otherwise go negative.
-      if ((eventArgs.Item.Tag == null) || (eventArgs.ItemBounds.BoundsOuter.Width < 2))
+      // width would otherwise be zero or negative.
+      if ((eventArgs.Item.Tag == null) || (eventArgs.ItemBounds.BoundsOuter.Width <= 32))
         return;
       // The bar is 2 pixels high and centred vertically: for a 20-pixel row its top is 9 pixels
       // below the row top.

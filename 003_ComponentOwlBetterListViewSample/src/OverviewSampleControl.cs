@@ -84,8 +84,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                                                         TaskPriority.High, new DateTime(2011, 7, 1),
                                                         33, 0, null);
             // The notes row has no check box and sits among the task children. It counts in its
-            // parent's check and percentage roll-ups, adding nothing to the percentage total but
-            // still counting as one child.
+            // parent's check roll-up; having no percentage, it is left out of the percentage
+            // roll-up, so the task keeps its own 33 %.
             item1.ChildItems.Add(new BetterListViewItem("Notes: Maybe some rock-hard beans stuck in it.")
             {
                 AllowShowCheckBox = false,
@@ -406,8 +406,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
         /// <summary>
         /// Sets an item's percentage to the average of its children's, then repeats for each
-        /// ancestor up to the root. Items without children keep their own value, though their
-        /// ancestors are still recomputed.
+        /// ancestor up to the root. Items without children that have a percentage keep their own
+        /// value, though their ancestors are still recomputed.
         /// </summary>
         private static void UpdatePercentageFromChildren(BetterListViewItem item, Int32 indexColumnPercentage)
         {
@@ -415,6 +415,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             if (item.ChildItems.Count > 0)
             {
                 Int32 total = 0;
+                Int32 count = 0;
                 foreach (BetterListViewItem itemChild in item.ChildItems)
                 {
                     if (indexColumnPercentage < itemChild.SubItems.Count)
@@ -423,12 +424,15 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                         // InvalidCastException, which is why AddTaskItem takes percentDone as
                         // Int16.
                         total += (Int16)itemChild.SubItems[indexColumnPercentage].Key;
+                        count++;
                     }
                 }
                 // Integer division truncates, so 72 / 3 gives 24 and 7 / 2 gives 3. A child too
-                // short to have this column adds nothing to the total but still counts in the
-                // divisor.
-                item.SubItems[indexColumnPercentage].Key = (Int16)(total / item.ChildItems.Count);
+                // short to have this column is left out of both the total and the divisor.
+                if (count != 0)
+                {
+                    item.SubItems[indexColumnPercentage].Key = (Int16)(total / count);
+                }
             }
 
             // Ascend to the parent item and repeat the process.

@@ -132,6 +132,18 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 			graphics.ResetClip();
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				imageBackground.Dispose();
+				imageItem.Dispose();
+				imageListExpando.Dispose();
+			}
+
+			base.Dispose(disposing);
+		}
+
 		#endregion
 
 		#region Events & Methods (BetterListView)

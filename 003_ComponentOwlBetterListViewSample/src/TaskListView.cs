@@ -176,6 +176,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 							graphics.IntersectClip(rectangle);
 							graphics.DrawString(text, subItem.Font, brushText, rectangle.Left + ((rectangle.Width - sizeText.Width) >> 1), rectangle.Top + ((rectangle.Height - sizeText.Height) >> 1));
 							graphics.Clip = clipRegion;
+							clipRegion.Dispose();
 
 							brushText.Dispose();
 						}

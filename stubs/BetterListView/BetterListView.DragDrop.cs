@@ -838,11 +838,9 @@ namespace ComponentOwl.BetterListView
                 return;
             }
 
-            // Before is reported as Inside: the drop takes the item's index.
             if (location != null && element != null && element.Item != null)
             {
-                BetterListViewDropPart part = location.DropPart == BetterListViewDropPart.After ? BetterListViewDropPart.After : BetterListViewDropPart.Inside;
-                this.RaiseItemDrop(new BetterListViewItemDropEventArgs(drgevent, element.Item, part));
+                this.RaiseItemDrop(new BetterListViewItemDropEventArgs(drgevent, element.Item, location.DropPart));
             }
 
             base.OnDragDrop(drgevent);

@@ -320,6 +320,8 @@ namespace ComponentOwl.Samples.Tests
                 Rectangle bar = bounds.SubItemBounds[3].BoundsInner;
                 int filled = Enumerable.Range(bar.Left, bar.Width).Count(x => IsBlue(bitmap.GetPixel(x, bar.Top + bar.Height / 2)));
                 Assert.InRange(filled, 24 * (bar.Width - 3) / 100 - 1, 24 * (bar.Width - 3) / 100 + 1);
+                // The notes row under the coffee machine task has no percentage, so the task keeps its own.
+                Assert.Equal((short)33, host.Item("Fix cofee machine in sales dept").SubItems[3].Key);
 
                 BetterListViewItem tablet = host.Item("Check Pete's tablet");
                 Point flag = host.Center(list.GetItemBounds(tablet).SubItemBounds[4].BoundsInner);
@@ -364,6 +366,12 @@ namespace ComponentOwl.Samples.Tests
                 Bitmap bitmap = host.Paint();
                 bool[] inked = Enumerable.Range(text.Top, text.Height).Select(y => Enumerable.Range(text.Left, text.Width).Any(x => bitmap.GetPixel(x, y).GetBrightness() < 0.8f)).ToArray();
                 Assert.Equal(3, inked.Where((row, i) => row && (i == 0 || !inked[i - 1])).Count());
+
+                // Narrowed to less than the separators' insets, the list still paints.
+                host.List.Dock = DockStyle.None;
+                host.List.Width = 48;
+                Assert.InRange(host.List.GetItemBounds(host.List.Items[1]).BoundsOuter.Width, 3, 32);
+                host.Paint();
             }
         }
 

@@ -50,6 +50,11 @@ namespace ComponentOwl.Samples.Tests
                 Press(position, Keys.Enter);
                 Assert.Equal("Left wing", item.SubItems[2].Text);
                 Assert.Null(FindEditor(host));
+
+                // Set in the Property Grid to ask for item editors too, the name keeps the stock text box.
+                host.List.LabelEditModeItems = BetterListViewLabelEditMode.CustomEmbeddedControlsCallback;
+                host.Key(Keys.F2);
+                Assert.Equal("Jan Novák", Editor<TextBox>(host).Text);
             }
         }
 

@@ -259,11 +259,13 @@ namespace ComponentOwl.Samples.Tests
             ListView left = this.Content<ListView>("listViewPredefined");
             Drop(left, "OnDragDrop", new DataObject(new BetterListViewItem("New Item 0")), At(left, left.Items[0], 0.8), DragDropEffects.Move);
             Assert.Equal("New Item 0", left.Items[1].Text);
+            Drop(left, "OnDragDrop", new DataObject(new BetterListViewItem("New Item 1")), At(left, left.Items[0], 0.2), DragDropEffects.Move);
+            Assert.Equal("New Item 1", left.Items[0].Text);
 
-            left.Items[2].Selected = true;
+            left.Items[3].Selected = true;
             Panel bin = this.Content<Panel>("panelDeleteItem");
             Drop(bin, "OnDragDrop", Data(left, left.Items[0]), Point.Empty, DragDropEffects.Move);
-            Assert.Equal("Train New Item 0 Helicopter Sports Car", Texts(left.Items.Select(item => item.Text)));
+            Assert.Equal("New Item 1 Train New Item 0 Helicopter Sports Car", Texts(left.Items.Select(item => item.Text)));
         }
 
         [Fact]

@@ -300,6 +300,11 @@ namespace ComponentOwl.Samples.Tests
                     Assert.Equal((int)FolderIcon.DirectoryClosed, c.ImageIndex);
                     Assert.False(tree.GetItemBounds(c).BoundsExpandButton.IsEmpty);
                     Assert.Empty(c.ChildItems[0].ChildItems);
+
+                    // A folder made on disk under the open folder rebuilds the tree once, keeping the selection.
+                    Directory.CreateDirectory(Path.Combine(root, "a", "b", "new"));
+                    tree.Renew();
+                    Assert.Equal("c,new", string.Join(",", tree.SelectedFolderListViewItem.ChildItems.Select(item => item.Text)));
                 }
             }
             finally
