@@ -244,8 +244,8 @@ namespace ComponentOwl.Samples
         {
             if ((disposing) && (this.components != null))
             {
-                // The panel's children are detached before the cached sample controls are
-                // disposed.
+                // The panel's children are detached before the cached sample controls, the
+                // prolog and the side panel are disposed.
                 panelMain.Controls.Clear();
 
                 foreach (ISampleControl control in this.sampleControls.Values)
@@ -253,6 +253,10 @@ namespace ComponentOwl.Samples
                     if (control != null)
                         ((Control)control).Dispose();
                 }
+
+                this.richTextBoxProlog.Dispose();
+                if (this.currentExtraControl != null)
+                    ((Control)this.currentExtraControl).Dispose();
 
                 components.Dispose();
             }
@@ -315,14 +319,22 @@ namespace ComponentOwl.Samples
 
                 // Send the post request
                 Stream requestStreem = request.GetRequestStream();
-                requestStreem.Write(postBytes, 0, postBytes.Length);
-                requestStreem.Close();
+                try
+                {
+                    requestStreem.Write(postBytes, 0, postBytes.Length);
+                }
+                finally
+                {
+                    requestStreem.Close();
+                }
 
                 // Get result
                 WebResponse webResponse = request.GetResponse();
                 Stream responseStream = webResponse.GetResponseStream();
                 StreamReader responseReader = new StreamReader(responseStream);
                 string response = responseReader.ReadToEnd();
+                responseReader.Close();
+                webResponse.Close();
 
                 // For example, a body of "OK" gives true, and "Error" or an empty body gives
                 // false.
@@ -498,7 +510,7 @@ namespace ComponentOwl.Samples
         /// <summary>
         /// Syncs the buttons with the current sample, then rebuilds the side panel. Options is
         /// enabled only when the sample has an OptionsControl. With no sample selected, every
-        /// button is unchecked and disabled.
+        /// button is unchecked and disabled, and no side panel stays chosen.
         /// </summary>
         private void UpdateExtraControl()
         {
@@ -538,6 +550,7 @@ namespace ComponentOwl.Samples
                 this.checkBoxExtraControlOptions.Enabled = false;
                 this.checkBoxExtraControlPropertyGrid.Checked = false;
                 this.checkBoxExtraControlPropertyGrid.Enabled = false;
+                this.currentExtraControlType = ExtraControlType.None;
             }
 
             // The previous side panel is always disposed and a new one is built from the current
