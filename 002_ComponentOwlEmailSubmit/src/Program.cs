@@ -76,12 +76,20 @@ namespace ComponentOwl.EmailSubmit
                 // written.
                 webReq.ContentLength = data.Length;
                 System.IO.Stream reqstr = webReq.GetRequestStream();
-                reqstr.Write(data, 0, data.Length);
-                reqstr.Close();
+                try
+                {
+                    reqstr.Write(data, 0, data.Length);
+                }
+                finally
+                {
+                    reqstr.Close();
+                }
                 System.Net.WebResponse webResp = webReq.GetResponse();
                 System.IO.Stream respstr = webResp.GetResponseStream();
                 System.IO.StreamReader reader = new System.IO.StreamReader(respstr);
                 string soriginal = reader.ReadToEnd();
+                reader.Close();
+                webResp.Close();
 
                 // Only a body of exactly "OK" counts as success. Any other text, even with a
                 // trailing newline, returns false without a retry.
