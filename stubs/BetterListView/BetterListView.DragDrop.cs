@@ -816,8 +816,8 @@ namespace ComponentOwl.BetterListView
 
         /// <summary>
         /// A drop of this list's own items reorders them (no DragDrop event); any other drop
-        /// raises ItemDrop when it is on an item (Inside: at the item's index, After: past it),
-        /// then the DragDrop event.
+        /// raises ItemDrop when it is on an item, with the half it is on (Before or After), then
+        /// the DragDrop event.
         /// </summary>
         protected override void OnDragDrop(DragEventArgs drgevent)
         {
