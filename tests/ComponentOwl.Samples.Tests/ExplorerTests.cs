@@ -102,13 +102,14 @@ namespace ComponentOwl.Samples.Tests
             Assert.Same(groups, Select(form, "Groups"));
             Assert.Same(panelMain, groups.Parent);
 
+            // Info is open when the selection is cleared.
             ExplorerRun.Click(ExtraControlButtons(form)[0]);
             ExplorerRun.Field<BetterListView.BetterListView>(form, "listViewSamples").SelectedItems.Clear();
             Assert.Equal(Title, form.Text);
             Assert.Same(ExplorerRun.Field<RichTextBox>(form, "richTextBoxProlog"), panelMain.Controls.Cast<Control>().Single());
             Assert.All(ExtraControlButtons(form), button => Assert.False(button.Enabled || button.Checked));
 
-            // Selected again, the sample shows alone, as its unchecked Info button says.
+            // Selected again, the sample shows alone, as its unchecked buttons say.
             Assert.Same(groups, Select(form, "Groups"));
         }
 
