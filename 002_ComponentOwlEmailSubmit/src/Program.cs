@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text;
 using System.Net;
 
@@ -27,7 +26,7 @@ namespace ComponentOwl.EmailSubmit
                 ProductCode = args[2];
             
 
-            EmailSubmit.Program.SendEmailAdddressToComponentOwl(EmailAddress, FirstName, ProductCode);
+            SendEmailAddressToComponentOwl(EmailAddress, FirstName, ProductCode);
 
             // The exit code is always 0, whatever the submission result.
             return 0;
@@ -36,16 +35,16 @@ namespace ComponentOwl.EmailSubmit
         /// <summary>
         /// Sends the email address and the first name to the subscription service
         /// </summary>
-        public static bool SendEmailAdddressToComponentOwl(string sEmail, string sFirstName, string sProductCode)
+        public static bool SendEmailAddressToComponentOwl(string sEmail, string sFirstName, string sProductCode)
         {
-            return SendEmailAdddressToComponentOwl(sEmail, sFirstName, sProductCode, 0);
+            return SendEmailAddressToComponentOwl(sEmail, sFirstName, sProductCode, 0);
         }
 
         /// <summary>
         /// Sends the email address and the first name to the subscription service
         /// </summary>
         /// <param name="Tries">number of attempts already made</param>
-        public static bool SendEmailAdddressToComponentOwl(string sEmail, string sFirstName, string sProductCode, int Tries)
+        public static bool SendEmailAddressToComponentOwl(string sEmail, string sFirstName, string sProductCode, int Tries)
         {
             try
             {
@@ -87,13 +86,13 @@ namespace ComponentOwl.EmailSubmit
                 System.Net.WebResponse webResp = webReq.GetResponse();
                 System.IO.Stream respstr = webResp.GetResponseStream();
                 System.IO.StreamReader reader = new System.IO.StreamReader(respstr);
-                string soriginal = reader.ReadToEnd();
+                string sResponse = reader.ReadToEnd();
                 reader.Close();
                 webResp.Close();
 
                 // Only a body of exactly "OK" counts as success. Any other text, even with a
                 // trailing newline, returns false without a retry.
-                if (soriginal == "OK")
+                if (sResponse == "OK")
                     return true;
                 else
                     return false;
@@ -112,7 +111,7 @@ namespace ComponentOwl.EmailSubmit
                 if (Tries < 20)
                 {
                     Tries++;
-                    return SendEmailAdddressToComponentOwl(sEmail, sFirstName, sProductCode, Tries);
+                    return SendEmailAddressToComponentOwl(sEmail, sFirstName, sProductCode, Tries);
                 }
                 else
                     return false;
