@@ -161,22 +161,22 @@ namespace ComponentOwl.Samples
                 // marker image.
                 this.listViewSamples.LayoutItemsDetails.ImageSizes = new ReadOnlyCollection<Size>(new Size[] { new Size(16, 16) });
 
-                foreach (var item in groups)
+                foreach (var groupEntry in groups)
                 {
-                    string groupName = item.Key;
-                    List<Sample> groupSamples = item.Value;
+                    string groupName = groupEntry.Key;
+                    List<Sample> groupSamples = groupEntry.Value;
 
                     BetterListViewItemCollection items = new BetterListViewItemCollection();
                     foreach (Sample groupSample in groupSamples)
                     {
-                        BetterListViewItem item2 = new BetterListViewItem(groupSample.Name);
+                        BetterListViewItem item = new BetterListViewItem(groupSample.Name);
                         // Only samples flagged IsKiller get the image. The others keep a null
                         // image but still reserve the 16x16 slot.
-                        item2.Image = (groupSample.Options & SampleOptions.IsKiller) == SampleOptions.IsKiller ? killerImage : null;
+                        item.Image = (groupSample.Options & SampleOptions.IsKiller) == SampleOptions.IsKiller ? killerImage : null;
                         // The Tag holds the Sample. The selection handler and UpdateTitle cast it
                         // back.
-                        item2.Tag = groupSample;
-                        items.Add(item2);
+                        item.Tag = groupSample;
+                        items.Add(item);
                     }
 
                     // Samples with an empty group name are added directly as ungrouped items.
@@ -294,14 +294,14 @@ namespace ComponentOwl.Samples
             try
             {
                 // Compose Post Request
-                StringBuilder postQuestString = new StringBuilder();
+                StringBuilder postRequestString = new StringBuilder();
                 // Required fields
-                postQuestString.AppendFormat("subscription[email]={0}", Uri.EscapeDataString(email));
-                postQuestString.Append("&subscription[subscription_location_code]=launcher");
-                postQuestString.Append("&subscription[product_code]=better-listview");
+                postRequestString.AppendFormat("subscription[email]={0}", Uri.EscapeDataString(email));
+                postRequestString.Append("&subscription[subscription_location_code]=launcher");
+                postRequestString.Append("&subscription[product_code]=better-listview");
 
                 // Encode post request string
-                byte[] postBytes = Encoding.ASCII.GetBytes(postQuestString.ToString());
+                byte[] postBytes = Encoding.ASCII.GetBytes(postRequestString.ToString());
 
                 // Create the request object and set it to post
                 WebRequest request = WebRequest.Create("http://www.componentowl.com/subscriptions");
@@ -318,14 +318,14 @@ namespace ComponentOwl.Samples
                 request.ContentLength = postBytes.Length;
 
                 // Send the post request
-                Stream requestStreem = request.GetRequestStream();
+                Stream requestStream = request.GetRequestStream();
                 try
                 {
-                    requestStreem.Write(postBytes, 0, postBytes.Length);
+                    requestStream.Write(postBytes, 0, postBytes.Length);
                 }
                 finally
                 {
-                    requestStreem.Close();
+                    requestStream.Close();
                 }
 
                 // Get result
