@@ -63,7 +63,6 @@ namespace ComponentOwl.Samples {
             StreamReader reader = new StreamReader(Assembly.GetEntryAssembly().GetManifestResourceStream(path));
             string str = reader.ReadToEnd();
             reader.Close();
-            reader.Dispose();
             return str;
         }
         /// <summary>
@@ -75,7 +74,6 @@ namespace ComponentOwl.Samples {
             StreamReader reader = new StreamReader(Assembly.GetEntryAssembly().GetManifestResourceStream(path));
             string str = reader.ReadToEnd();
             reader.Close();
-            reader.Dispose();
             return str;
         }
         /// <summary>
@@ -87,7 +85,6 @@ namespace ComponentOwl.Samples {
             StreamReader reader = new StreamReader(Assembly.GetEntryAssembly().GetManifestResourceStream(path));
             string str = reader.ReadToEnd();
             reader.Close();
-            reader.Dispose();
             return str;
         }
         /// <summary>

@@ -488,8 +488,6 @@ namespace ComponentOwl.Samples
                 this.currentExtraControlType = ExtraControlType.None;
             }
 
-            this.currentExtraControlType = checkBox.Checked ? (ExtraControlType)(checkBox.Tag) : ExtraControlType.None;
-
             this.UpdateExtraControl();
         }
 
