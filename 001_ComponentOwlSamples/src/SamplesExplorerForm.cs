@@ -63,7 +63,7 @@ namespace ComponentOwl.Samples
         private System.Windows.Forms.CheckBox checkBoxExtraControlOptions;
         private System.Windows.Forms.Panel panelMain;
         private System.Windows.Forms.CheckBox checkBoxExtraControlInfo;
-        private System.Windows.Forms.Panel panel3;
+        private System.Windows.Forms.Panel panelExtraControlButtons;
         private ComponentOwl.BetterListView.BetterListView listViewSamples;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.Panel panelLogo;
@@ -641,14 +641,14 @@ namespace ComponentOwl.Samples
             this.checkBoxExtraControlOptions = new System.Windows.Forms.CheckBox();
             this.panelMain = new System.Windows.Forms.Panel();
             this.checkBoxExtraControlInfo = new System.Windows.Forms.CheckBox();
-            this.panel3 = new System.Windows.Forms.Panel();
+            this.panelExtraControlButtons = new System.Windows.Forms.Panel();
             this.listViewSamples = new ComponentOwl.BetterListView.BetterListView();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.panelLogo = new System.Windows.Forms.Panel();
             this.groupBoxFeedback.SuspendLayout();
             this.groupBoxGetInTouch.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogo)).BeginInit();
-            this.panel3.SuspendLayout();
+            this.panelExtraControlButtons.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.listViewSamples)).BeginInit();
             this.panelLogo.SuspendLayout();
             this.SuspendLayout();
@@ -801,16 +801,16 @@ namespace ComponentOwl.Samples
             this.checkBoxExtraControlInfo.UseVisualStyleBackColor = true;
             this.checkBoxExtraControlInfo.Click += new System.EventHandler(this.CheckBoxExtraControlOnClick);
             // 
-            // panel3
+            // panelExtraControlButtons
             // 
-            this.panel3.Controls.Add(this.checkBoxExtraControlPropertyGrid);
-            this.panel3.Controls.Add(this.checkBoxExtraControlOptions);
-            this.panel3.Controls.Add(this.checkBoxExtraControlSourceCode);
-            this.panel3.Controls.Add(this.checkBoxExtraControlInfo);
-            this.panel3.Location = new System.Drawing.Point(288, 120);
-            this.panel3.Name = "panel3";
-            this.panel3.Size = new System.Drawing.Size(656, 32);
-            this.panel3.TabIndex = 3;
+            this.panelExtraControlButtons.Controls.Add(this.checkBoxExtraControlPropertyGrid);
+            this.panelExtraControlButtons.Controls.Add(this.checkBoxExtraControlOptions);
+            this.panelExtraControlButtons.Controls.Add(this.checkBoxExtraControlSourceCode);
+            this.panelExtraControlButtons.Controls.Add(this.checkBoxExtraControlInfo);
+            this.panelExtraControlButtons.Location = new System.Drawing.Point(288, 120);
+            this.panelExtraControlButtons.Name = "panelExtraControlButtons";
+            this.panelExtraControlButtons.Size = new System.Drawing.Size(656, 32);
+            this.panelExtraControlButtons.TabIndex = 3;
             // 
             // listViewSamples
             // 
@@ -850,7 +850,7 @@ namespace ComponentOwl.Samples
             this.Controls.Add(this.listViewSamples);
             this.Controls.Add(this.panelLogo);
             this.Controls.Add(this.panelMain);
-            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panelExtraControlButtons);
             this.Controls.Add(this.groupBoxFeedback);
             this.Controls.Add(this.groupBoxGetInTouch);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
@@ -861,7 +861,7 @@ namespace ComponentOwl.Samples
             this.groupBoxGetInTouch.ResumeLayout(false);
             this.groupBoxGetInTouch.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogo)).EndInit();
-            this.panel3.ResumeLayout(false);
+            this.panelExtraControlButtons.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.listViewSamples)).EndInit();
             this.panelLogo.ResumeLayout(false);
             this.ResumeLayout(false);
