@@ -76,8 +76,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             UpdateView();
         }
 
-        private void CheckBoxThreesStateOnCheckedChanged(object sender,
-                                                         EventArgs eventArgs)
+        private void CheckBoxThreeStateOnCheckedChanged(object sender,
+                                                        EventArgs eventArgs)
         {
             if (isUpdating)
             {
@@ -175,7 +175,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
             checkBoxThreeState.TabIndex = 2;
             checkBoxThreeState.Text = "Three state check boxes";
             checkBoxThreeState.UseVisualStyleBackColor = true;
-            checkBoxThreeState.CheckedChanged += CheckBoxThreesStateOnCheckedChanged;
+            checkBoxThreeState.CheckedChanged += CheckBoxThreeStateOnCheckedChanged;
 
             // checkBoxHide
             checkBoxHide.FlatStyle = FlatStyle.System;
