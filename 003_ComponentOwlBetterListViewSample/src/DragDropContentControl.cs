@@ -135,7 +135,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 		/// </summary>
 		private void BetterListViewItemDrop(object obj, BetterListViewItemDropEventArgs eventArgs)
 			{
-			DropItem((BetterListView.BetterListView)obj, (BetterListViewItemDropEventArgs)eventArgs);
+			DropItem((BetterListView.BetterListView)obj, eventArgs);
 			}
 
 		/// <summary>
