@@ -16,7 +16,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
   /// </summary>
   internal sealed class FolderListView : BetterListView.BetterListView {
     private const string PathImageList = "ComponentOwl.BetterListViewSamplesExplorer.Controls.FileExplorerSampleControl.Resources.Strip.FolderView.png";
-    private PathChangedDelegate f;
+    private PathChangedDelegate directoryChanged;
     private bool isUpdating;
     private bool lastVirtual;
 
@@ -70,8 +70,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         // DirectoryChanged is raised once, after the drill, with whatever item ended up selected,
         // even when the drill fell back to the default drive.
         FolderListViewItem item = this.SelectedFolderListViewItem;
-        if (item != null && this.f != null) {
-          this.f(item.FullPath);
+        if (item != null && this.directoryChanged != null) {
+          this.directoryChanged(item.FullPath);
         }
       }
     }
@@ -90,11 +90,11 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
     public event PathChangedDelegate DirectoryChanged {
       [MethodImpl(MethodImplOptions.Synchronized)]
       add {
-        this.f += value;
+        this.directoryChanged += value;
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-        this.f -= value;
+        this.directoryChanged -= value;
       }
     }
 
@@ -216,14 +216,14 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
           base.EndUpdate();
         }
       }
-      if (invoke && this.f != null) {
+      if (invoke && this.directoryChanged != null) {
         // Only user-driven selection changes notify listeners, so keyboard arrow navigation does
         // not change the file list.
         if (eventArgs.SelectionChangeMode == BetterListViewSelectionChangeMode.LeftMouseClick ||
             eventArgs.SelectionChangeMode == BetterListViewSelectionChangeMode.SpaceKey ||
             eventArgs.SelectionChangeMode == BetterListViewSelectionChangeMode.EnterKey ||
             eventArgs.SelectionChangeMode == BetterListViewSelectionChangeMode.CheckBoxClick) {
-          this.f(item.FullPath);
+          this.directoryChanged(item.FullPath);
         }
       }
     }
