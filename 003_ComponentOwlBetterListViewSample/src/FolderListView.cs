@@ -233,17 +233,17 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         return;
       FolderListViewItem item = (FolderListViewItem) eventArgs.Item;
       base.BeginUpdate();
-      bool continueLoop = false;
+      bool reloaded = false;
       // A child count different from the directory count on disk means the folder changed, so its
       // children are reloaded.
       if (item.ChildItems.Count != Directory.GetDirectories(item.FullPath).Length) {
         this.UpdateItemIcon(item);
         this.AddDirectories(item);
-        continueLoop = true;
+        reloaded = true;
       }
-      if (!continueLoop) {
-        foreach (FolderListViewItem tmp in item.ChildItems) {
-          if (!Directory.Exists(tmp.FullPath)) {
+      if (!reloaded) {
+        foreach (FolderListViewItem child in item.ChildItems) {
+          if (!Directory.Exists(child.FullPath)) {
             this.UpdateItemIcon(item);
             this.AddDirectories(item);
             break; 
@@ -252,9 +252,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
       }
       // Grandchildren are loaded one level ahead so every visible child knows whether it has
       // subfolders to show.
-      foreach (FolderListViewItem tmp in item.ChildItems) {
-        this.UpdateItemIcon(tmp);
-        this.AddDirectories(tmp);
+      foreach (FolderListViewItem child in item.ChildItems) {
+        this.UpdateItemIcon(child);
+        this.AddDirectories(child);
       }
 
       base.EndUpdate();
@@ -265,11 +265,11 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         return;
 
       base.BeginUpdate();
-      foreach (FolderListViewItem tmp in eventArgs.Item.ChildItems) {
+      foreach (FolderListViewItem child in eventArgs.Item.ChildItems) {
         // Children of a collapsed node that are themselves collapsed drop their loaded subtrees,
         // keeping memory bounded; they reload on expand.
-        if (tmp.ChildItems.Count != 0 && !tmp.IsExpanded) {
-          tmp.ChildItems.Clear();
+        if (child.ChildItems.Count != 0 && !child.IsExpanded) {
+          child.ChildItems.Clear();
         }
       }
       base.EndUpdate();
@@ -546,9 +546,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
       if (!forced && this.RootItemCount == this.Items.Count)
         return;
       this.Items.Clear();
-      FolderListViewItem tmp = new FolderListViewItem(Environment.SpecialFolder.DesktopDirectory, FolderIcon.Desktop);
+      FolderListViewItem desktop = new FolderListViewItem(Environment.SpecialFolder.DesktopDirectory, FolderIcon.Desktop);
       {
-        BetterListViewItemCollection items = tmp.ChildItems;
+        BetterListViewItemCollection items = desktop.ChildItems;
         items.AddRange(new FolderListViewItem[]{
           new FolderListViewItem(Environment.SpecialFolder.Favorites, FolderIcon.Favorites),
           new FolderListViewItem(Environment.SpecialFolder.MyMusic, FolderIcon.MyMusic),
@@ -556,7 +556,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
           new FolderListViewItem(Environment.SpecialFolder.Personal, FolderIcon.Personal)
         });
       }
-      this.Items.Add(tmp);
+      this.Items.Add(desktop);
 
       DriveInfo[] drives = DriveInfo.GetDrives();
       foreach (DriveInfo drive in drives) {
@@ -596,15 +596,15 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         }
 
         int index;
-        foreach (FolderListViewItem tmp in newItem.ChildItems) {
+        foreach (FolderListViewItem child in newItem.ChildItems) {
           // BinarySearch relies on the old children staying in sorted order and on the items'
           // default comparison.
-          index = oldItems.BinarySearch(tmp);
+          index = oldItems.BinarySearch(child);
           if (index >= 0 && index < oldItems.Count) {
-            this.RefreshTree(oldItems[index], tmp);
+            this.RefreshTree(oldItems[index], child);
           }
           else {
-            this.AddDirectories(tmp);
+            this.AddDirectories(child);
           }
         }
 
@@ -642,9 +642,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
           item.ChildItems.Add((FolderListViewItem) childrenList[index]);
         }
         else {
-          FolderListViewItem tmp = new FolderListViewItem(Path.GetFileName(path), FolderIcon.DirectoryClosed, FolderIcon.DirectoryOpened);
-          item.ChildItems.Add(tmp);
-          this.UpdateItemIcon(tmp);
+          FolderListViewItem child = new FolderListViewItem(Path.GetFileName(path), FolderIcon.DirectoryClosed, FolderIcon.DirectoryOpened);
+          item.ChildItems.Add(child);
+          this.UpdateItemIcon(child);
         }
       }
 
