@@ -431,7 +431,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
               selected = true;
             }
             else {
-              if (((FolderListViewItem) items[index]).ChildItems.Count == 0) {
+              if (items[index].ChildItems.Count == 0) {
                 this.AddDirectories((FolderListViewItem) items[index]);
               }
               items[index].IsExpanded = true;
@@ -496,7 +496,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
             this.SelectedFolderListViewItem = (FolderListViewItem) items[index];
           }
           else {
-            if (((FolderListViewItem) items[index]).ChildItems.Count == 0) {
+            if (items[index].ChildItems.Count == 0) {
               this.AddDirectories((FolderListViewItem) items[index]);
             }
             items[index].IsExpanded = true;
@@ -547,15 +547,12 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
         return;
       this.Items.Clear();
       FolderListViewItem desktop = new FolderListViewItem(Environment.SpecialFolder.DesktopDirectory, FolderIcon.Desktop);
-      {
-        BetterListViewItemCollection items = desktop.ChildItems;
-        items.AddRange(new FolderListViewItem[]{
-          new FolderListViewItem(Environment.SpecialFolder.Favorites, FolderIcon.Favorites),
-          new FolderListViewItem(Environment.SpecialFolder.MyMusic, FolderIcon.MyMusic),
-          new FolderListViewItem(Environment.SpecialFolder.MyPictures, FolderIcon.MyPictures),
-          new FolderListViewItem(Environment.SpecialFolder.Personal, FolderIcon.Personal)
-        });
-      }
+      desktop.ChildItems.AddRange(new FolderListViewItem[]{
+        new FolderListViewItem(Environment.SpecialFolder.Favorites, FolderIcon.Favorites),
+        new FolderListViewItem(Environment.SpecialFolder.MyMusic, FolderIcon.MyMusic),
+        new FolderListViewItem(Environment.SpecialFolder.MyPictures, FolderIcon.MyPictures),
+        new FolderListViewItem(Environment.SpecialFolder.Personal, FolderIcon.Personal)
+      });
       this.Items.Add(desktop);
 
       DriveInfo[] drives = DriveInfo.GetDrives();
