@@ -190,7 +190,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
 			this.radioButtonGroupHeaderBehaviorKeyboardInactive.TabStop = true;
 			this.radioButtonGroupHeaderBehaviorKeyboardInactive.Text = "Inactive on keyboard";
 			this.radioButtonGroupHeaderBehaviorKeyboardInactive.UseVisualStyleBackColor = true;
-			this.radioButtonGroupHeaderBehaviorKeyboardInactive.Click += new System.EventHandler(this.RadioButtonGroupHeaderBehaviorKeyboardInactive);
+			this.radioButtonGroupHeaderBehaviorKeyboardInactive.Click += new System.EventHandler(this.RadioButtonGroupHeaderBehaviorKeyboardInactiveClick);
 			//
 			// radioButtonGroupHeaderBehaviorKeyboardSelectableFocusable
 			//

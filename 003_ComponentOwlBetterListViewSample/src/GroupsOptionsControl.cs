@@ -221,7 +221,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
             this.UpdateView();
         }
 
-        private void RadioButtonGroupHeaderBehaviorKeyboardInactive(object sender, EventArgs eventArgs) {
+        private void RadioButtonGroupHeaderBehaviorKeyboardInactiveClick(object sender, EventArgs eventArgs) {
             if (this.isUpdating) {
                 return;
             }
