@@ -34,8 +34,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer {
             // Every column, the first included, gets sub-item label editing; the embedded-control
             // handler serves sub-item indices 1 and 2 and leaves the name column to the stock text
             // box.
-            foreach (var bLvColumnHeader in listView.Columns) {
-                bLvColumnHeader.Style = BetterListViewColumnHeaderStyle.AllowsSubItemLabelEdit;
+            foreach (var columnHeader in listView.Columns) {
+                columnHeader.Style = BetterListViewColumnHeaderStyle.AllowsSubItemLabelEdit;
             }
 
             // The birthdate column sorts by the DateTime key set on each sub-item, not by its
