@@ -79,9 +79,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
       };
       
       // Show samples explorer.
-      var form1 = new SamplesExplorerForm(title, version, samples, textProlog);
+      var explorerForm = new SamplesExplorerForm(title, version, samples, textProlog);
       // Blocks until the explorer window is closed.
-      Application.Run(form1);
+      Application.Run(explorerForm);
     }
   }
 }
