@@ -109,13 +109,13 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 							// 47, drawn width 96.
 							rectangle = new Rectangle(rectangle.Left + 4 + ((rectangle.Width - width) >> 1), rectangle.Top + ((rectangle.Height - height) >> 1), width - 9, height);
 
-							var ractangleTop = new Rectangle(rectangle.Left, rectangle.Top, rectangle.Width, rectangle.Height >> 1);
+							var rectangleTop = new Rectangle(rectangle.Left, rectangle.Top, rectangle.Width, rectangle.Height >> 1);
 							// Top half fades from the window colour to the average of window and
 							// badge colour, giving a glossy look over the solid bottom half.
-							var brushTop = new LinearGradientBrush(ractangleTop, SystemColors.Window, Color.FromArgb(colorActive.A, (colorActive.R + SystemColors.Window.R) >> 1, (colorActive.G + SystemColors.Window.G) >> 1, (colorActive.B + SystemColors.Window.B) >> 1), LinearGradientMode.Vertical);
-							graphics.FillRectangle(brushTop, ractangleTop);
+							var brushTop = new LinearGradientBrush(rectangleTop, SystemColors.Window, Color.FromArgb(colorActive.A, (colorActive.R + SystemColors.Window.R) >> 1, (colorActive.G + SystemColors.Window.G) >> 1, (colorActive.B + SystemColors.Window.B) >> 1), LinearGradientMode.Vertical);
+							graphics.FillRectangle(brushTop, rectangleTop);
 
-							var rectangleBottom = new Rectangle(rectangle.Left, ractangleTop.Bottom, rectangle.Width, rectangle.Height - ractangleTop.Height);
+							var rectangleBottom = new Rectangle(rectangle.Left, rectangleTop.Bottom, rectangle.Width, rectangle.Height - rectangleTop.Height);
 							var brushBottom = new SolidBrush(colorActive);
 							graphics.FillRectangle(brushBottom, rectangleBottom);
 
