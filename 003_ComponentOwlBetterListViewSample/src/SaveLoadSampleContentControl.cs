@@ -257,11 +257,11 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
         /// <param name="sender">
         /// The source of the event.
         /// </param>
-        /// <param name="eventArgsventArgs">
+        /// <param name="eventArgs">
         /// The <see cref="EventArgs"/>instance
         /// containing the event data.
         /// </param>
-        private void SplitButtonSaveOnClick(object sender, EventArgs eventArgsventArgs)
+        private void SplitButtonSaveOnClick(object sender, EventArgs eventArgs)
         {
             this.SaveContent(ContentFormat.Xml);
         }
@@ -272,11 +272,11 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
         /// <param name="sender">
         /// The source of the event.
         /// </param>
-        /// <param name="eventArgsventArgs">
+        /// <param name="eventArgs">
         /// The <see cref="EventArgs"/>instance
         /// containing the event data.
         /// </param>
-        private void SplitButtonLoadOnClick(object sender, EventArgs eventArgsventArgs)
+        private void SplitButtonLoadOnClick(object sender, EventArgs eventArgs)
         {
             this.LoadContent();
         }
