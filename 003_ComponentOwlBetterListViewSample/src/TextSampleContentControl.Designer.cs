@@ -118,11 +118,11 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                 group3
              });
             Color color = Color.FromArgb(32, Color.DarkGray);
-            foreach (BetterListViewItem index in this.listView.Items)
+            foreach (BetterListViewItem item in this.listView.Items)
             {
-                if (index.Index % 2 == 1)
+                if (item.Index % 2 == 1)
                 {
-                    index.BackColor = color;
+                    item.BackColor = color;
                 }
             }
             this.listView.Columns[2].ToolTips.Add(new BetterListViewToolTipInfo(BetterListViewToolTipLocation.Screen, "Text in this column is allowed to break on maximum of four lines."));

@@ -25,9 +25,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 			// The content control is built first because its list view is shared: the options
 			// control edits it and SetControls receives it, so all three parts act on one list
 			// view instance.
-			TextSampleContentControl control = new TextSampleContentControl();
-			TextOptionsControl control2 = new TextOptionsControl(control.ListView);
-			base.SetControls(control.ListView, control, control2);
+			TextSampleContentControl contentControl = new TextSampleContentControl();
+			TextOptionsControl optionsControl = new TextOptionsControl(contentControl.ListView);
+			base.SetControls(contentControl.ListView, contentControl, optionsControl);
 		}
 	}
 }

@@ -9,12 +9,12 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
   {
     public ThumbnailsSampleControl ()
     {
-      var betterListView = new ThumbnailsSampleContentControl();
-      var betterListViewOptions = new ThumbnailsOptionsControl(betterListView.ListView);
+      var contentControl = new ThumbnailsSampleContentControl();
+      var optionsControl = new ThumbnailsOptionsControl(contentControl.ListView);
 
-      betterListView.ListView.MouseWheel += BetterListViewOnMouseWheel;
+      contentControl.ListView.MouseWheel += BetterListViewOnMouseWheel;
 
-      SetControls(betterListView.ListView, betterListView, betterListViewOptions);
+      SetControls(contentControl.ListView, contentControl, optionsControl);
     }
 
     /// <summary>
