@@ -139,8 +139,8 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 			this.listView = listView;
 			this.InitializeComponent();
 			this.isUpdating = true;
-			this.trackBarThumbnailSize.Minimum = 1;
-			this.trackBarThumbnailSize.Maximum = 16;
+			this.trackBarThumbnailSize.Minimum = MinimumThumbnailSize;
+			this.trackBarThumbnailSize.Maximum = MaximumThumbnailSize;
 			this.comboBoxBorderStyle.BeginUpdate();
 			ImageBorderType[] values = (ImageBorderType[])Enum.GetValues(typeof(ImageBorderType));
 			for (int i = 0; i < values.Length; i++)
@@ -155,9 +155,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 			this.comboBoxBorderStyle.EndUpdate();
 			this.numericUpDownBorderThickness.Minimum = 0m;
 			this.numericUpDownBorderThickness.Maximum = 16m;
-			this.CurrentThumbnailSize = 4;
-			this.CurrentBorderStyle = ImageBorderType.RoundedShadow;
-			this.CurrentBorderThickness = 4;
+			this.CurrentThumbnailSize = DefaultThumbnailSize;
+			this.CurrentBorderStyle = DefaultBorderStyle;
+			this.CurrentBorderThickness = DefaultBorderThickness;
 			this.isUpdating = false;
 			this.UpdateView();
 		}
@@ -200,13 +200,13 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 		private void UpdateView()
 		{
 			this.listView.BeginUpdate();
-			int imageSize = this.CurrentThumbnailSize * 32;
+			int imageSize = this.CurrentThumbnailSize * ImageSizeFactor;
 			BetterListViewLayoutItems layoutItems = this.listView.LayoutItemsCurrent;
 			Size[] imageSizes = new Size[1];
 			imageSizes[0] = new Size(imageSize, imageSize);
 			layoutItems.ImageSizes = new ReadOnlyCollection<Size>(imageSizes);
 			Padding borderPadding = Painter.GetBorderPadding(this.CurrentBorderStyle, this.CurrentBorderThickness);
-			this.listView.LayoutItemsCurrent.ImagePadding = new Padding(borderPadding.Left + 4, borderPadding.Top + 4, borderPadding.Right + 4, borderPadding.Bottom + 4);
+			this.listView.LayoutItemsCurrent.ImagePadding = new Padding(borderPadding.Left + PaddingImage, borderPadding.Top + PaddingImage, borderPadding.Right + PaddingImage, borderPadding.Bottom + PaddingImage);
 			this.listView.LayoutItemsCurrent.ImageBorderType = this.CurrentBorderStyle;
 			this.listView.LayoutItemsCurrent.ImageBorderThickness = this.CurrentBorderThickness;
 			this.listView.EndUpdate();

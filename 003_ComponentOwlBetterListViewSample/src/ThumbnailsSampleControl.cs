@@ -28,9 +28,9 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 
       var optionsControl = (ThumbnailsOptionsControl) OptionsControl;
       if (eventArgs.Delta > 0) optionsControl.CurrentThumbnailSize = Math.Min(
-        optionsControl.CurrentThumbnailSize + 1, 16);
+        optionsControl.CurrentThumbnailSize + 1, ThumbnailsOptionsControl.MaximumThumbnailSize);
       else optionsControl.CurrentThumbnailSize = Math.Max(
-        optionsControl.CurrentThumbnailSize - 1, 1);
+        optionsControl.CurrentThumbnailSize - 1, ThumbnailsOptionsControl.MinimumThumbnailSize);
     }
   }
 }
