@@ -38,7 +38,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 		{
 			// Stores the enum as the key so sorting and the priority painting in TaskListView both
 			// read it.
-			subItem.Key = (IComparable)(TaskPriority)SelectedItem;
+			subItem.Key = (TaskPriority)SelectedItem;
 		}
 
 		#endregion
