@@ -148,8 +148,7 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
 				ImageBorderType imageBorderType = values[i];
 				if (imageBorderType != ImageBorderType.Inherit)
 				{
-					string text = imageBorderType.ToString();
-					this.comboBoxBorderStyle.Items.Add(text);
+					this.comboBoxBorderStyle.Items.Add(imageBorderType.ToString());
 				}
 			}
 			this.comboBoxBorderStyle.EndUpdate();
