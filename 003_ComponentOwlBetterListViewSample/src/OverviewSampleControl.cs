@@ -251,10 +251,10 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
                 return;
             }
 
-            BetterListViewSelectedItemCollection tmpItems = listView.SelectedItems;
+            BetterListViewSelectedItemCollection selectedItems = listView.SelectedItems;
             // Toggling only when the clicked row is the single selected row means the first click
             // on a row just selects it, and only a later click flips the flag.
-            if (tmpItems.Count != 1 || !Object.ReferenceEquals(tmpItems[0], subItem.Item))
+            if (selectedItems.Count != 1 || !Object.ReferenceEquals(selectedItems[0], subItem.Item))
             {
                 // More than 1 item is currently selected, or selected item is not the item we are clicking on.
                 return;

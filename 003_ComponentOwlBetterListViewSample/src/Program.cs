@@ -33,7 +33,6 @@ namespace ComponentOwl.BetterListViewSamplesExplorer
       StreamReader readerProlog = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(pathProlog));
       string textProlog = readerProlog.ReadToEnd();
       readerProlog.Close();
-      readerProlog.Dispose();
 
       // Set-up samples explorer.
       string title = "Better ListView";
