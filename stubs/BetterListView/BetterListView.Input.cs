@@ -678,8 +678,8 @@ namespace ComponentOwl.BetterListView
 
         /// <summary>
         /// A user toggle of the item's check box: ThreeState cycles Unchecked, Checked,
-        /// Indeterminate; the others switch to Checked unless already checked. A selected item
-        /// takes the other selected items (that show a box) along.
+        /// Indeterminate; the others switch to Checked unless already checked (or, with TwoState,
+        /// indeterminate). A selected item takes the other selected items (that show a box) along.
         /// </summary>
         private void ToggleCheckState(BetterListViewItem item, BetterListViewSelectionChangeMode mode)
         {
@@ -689,7 +689,7 @@ namespace ComponentOwl.BetterListView
             }
 
             // Two-state boxes draw an indeterminate item checked, so a click unchecks it.
-            CheckState next = item.CheckState == CheckState.Unchecked ? CheckState.Checked : CheckState.Unchecked;
+            CheckState next = item.CheckState == CheckState.Checked || (item.CheckState == CheckState.Indeterminate && this.checkBoxes == BetterListViewCheckBoxes.TwoState) ? CheckState.Unchecked : CheckState.Checked;
             if (this.checkBoxes == BetterListViewCheckBoxes.ThreeState)
             {
                 next = item.CheckState == CheckState.Unchecked ? CheckState.Checked : (item.CheckState == CheckState.Checked ? CheckState.Indeterminate : CheckState.Unchecked);

@@ -333,6 +333,12 @@ namespace ComponentOwl.Samples.Tests
                 host.Click(host.Center(list.GetItemBounds(fix.ChildItems[0]).BoundsCheckBox));
                 host.Click(host.Center(list.GetItemBounds(fix.ChildItems[2]).BoundsCheckBox));
                 Assert.Equal(CheckState.Checked, fix.CheckState);
+
+                // Once indeterminate again, a click on the task's box checks it and all its issues.
+                host.Click(host.Center(list.GetItemBounds(fix.ChildItems[0]).BoundsCheckBox));
+                Assert.Equal(CheckState.Indeterminate, fix.CheckState);
+                host.Click(host.Center(list.GetItemBounds(fix).BoundsCheckBox));
+                Assert.All(new[] { fix }.Concat(fix.ChildItems), each => Assert.Equal(CheckState.Checked, each.CheckState));
             }
         }
 
